@@ -11,45 +11,7 @@ namespace Autodesk.AutoCAD.Customization {
     /// Each Read_Legacy method reads one older-format ribbon element in three steps: attributes
     /// first, then the empty-element shortcut, then child elements until the matching end tag.
     /// </summary>
-    internal class CuiSerializationReader : System.Xml.Serialization.XmlSerializationReader {
-        
-        private string id3_ModifiedRev;
-        
-        private string id3_Revision;
-        
-        private string id54_Item;
-        
-        private string id56_MajorVersion;
-        
-        private string id57_MinorVersion;
-        
-        private string id58_UserVersion;
-        
-        private string id71_UID;
-
-        private string id89_Orientation;
-
-        private string id_ButtonStyle;
-        
-        private string id_IsSynchronizedWithCurrentItem;
-        
-        private string id_ListImageSize;
-        
-        private string id_ListStyle;
-        
-        private string id_ResourceImage_ImageResourceId;
-        
-        private string id_ResourceImage_LargeImageResourceId;
-        
-        private string id_SeparatorStyle;
-        
-        private string id_ShowText;
-        
-        private string id_Size;
-        
-        private string id_SystemVariableName;
-        
-        private string id_Text;
+    internal partial class CuiSerializationReader : System.Xml.Serialization.XmlSerializationReader {
 
         //Legacy Elements
         #region ReadMethods
