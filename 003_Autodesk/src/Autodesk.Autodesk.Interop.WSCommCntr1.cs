@@ -447,6 +447,12 @@ namespace Autodesk {
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("Autodesk._ICommCntrManagerEvents\0\0")]
     [System.Runtime.InteropServices.GuidAttribute("0D36CFC8-E9A5-4A1F-98EE-7B74760E9782")]
     public class CommCntrManagerClass : ICommCntrManager, CommCntrManager, _ICommCntrManagerEvents_Event {
+        public virtual extern event _ICommCntrManagerEvents_NewDataStateEventHandler NewDataState;
+        
+        public virtual extern event _ICommCntrManagerEvents_OnStateEventHandler OnState;
+        
+        public virtual extern event _ICommCntrManagerEvents_OnDemandStateEventHandler OnDemandState;
+        
         [System.Runtime.InteropServices.DispIdAttribute(10)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void SaveCADMgrSetting();
