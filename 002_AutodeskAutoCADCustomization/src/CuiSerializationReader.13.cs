@@ -567,9 +567,9 @@ namespace Autodesk.AutoCAD.Customization {
         }
         #endregion
 
-        private enum ButtonType { MouseButton, DigitizerButton, Unknown };
+        private enum ButtonType { MouseButton, DigitizerButton, Unknown, AUX = MouseButton };
 
-        private readonly FileVersion PostRioFileVer = new FileVersion(0, 3, 2, 0);
+        private readonly FileVersion PostRioFileVer = Settings.PostRioFileVer;
         
         private System.Collections.Generic.Dictionary<string, string> mRenamedPanelIds = new System.Collections.Generic.Dictionary<string, string>();
 

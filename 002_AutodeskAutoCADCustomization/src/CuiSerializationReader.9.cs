@@ -1108,18 +1108,18 @@ internal partial class CuiSerializationReader : System.Xml.Serialization.XmlSeri
     /// <summary>
     /// This is case sensitive and throws on an unknown value.
     /// </summary>
-    private Autodesk.AutoCAD.Customization.Settings.DefaultDisplay Read_DefaultDisplay(string s)
+    private Autodesk.AutoCAD.Customization.DefaultDisplay Read_DefaultDisplay(string s)
     {
         switch (s)
         {
         case "DoNotAddToWorkspace":
 
-            return Autodesk.AutoCAD.Customization.Settings.DefaultDisplay.DoNotAddToWorkspace;
+            return Autodesk.AutoCAD.Customization.DefaultDisplay.DoNotAddToWorkspace;
         case "AddToWorkspace":
 
-            return Autodesk.AutoCAD.Customization.Settings.DefaultDisplay.AddToWorkspace;
+            return Autodesk.AutoCAD.Customization.DefaultDisplay.AddToWorkspace;
         default:
-            throw this.CreateUnknownConstantException(s, typeof(Autodesk.AutoCAD.Customization.Settings.DefaultDisplay));
+            throw this.CreateUnknownConstantException(s, typeof(Autodesk.AutoCAD.Customization.DefaultDisplay));
         }
     }
 

@@ -186,7 +186,7 @@ namespace Autodesk.AutoCAD.Customization {
             WriteAttribute(@"MinorVersion", @"", global::System.Xml.XmlConvert.ToString(((global::System.UInt32)(o.SerializedMinorVersion))));
             WriteAttribute(@"UserVersion", @"", global::System.Xml.XmlConvert.ToString(((global::System.UInt32)(o.SerializedUserVersion))));
             if ((o.SerializedUpdateVersion != 0)) WriteAttribute(@"UpdateVersion", @"", global::System.Xml.XmlConvert.ToString(((global::System.UInt32)(o.SerializedUpdateVersion))));
-            if ((o.SerializedUpdateType != default(global::Autodesk.AutoCAD.Customization.RevisionType))) WriteAttribute(@"UpdateType", "", o.SerializedUpdateType.ToString());
+            if ((o.SerializedUpdateType != default(global::Autodesk.AutoCAD.Customization.UpdateType))) WriteAttribute(@"UpdateType", "", o.SerializedUpdateType.ToString());
             if (!global::System.String.IsNullOrEmpty(o.SerializedUpdateSource)) WriteAttribute(@"UpdateSource", @"", ((global::System.String)(o.SerializedUpdateSource)));
             WriteEndElement(o);
         }

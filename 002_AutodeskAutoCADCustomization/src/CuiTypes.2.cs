@@ -12,8 +12,13 @@ namespace Autodesk.AutoCAD.Customization
     /// </summary>
     public enum BUTTONPREFIX
     {
+        // ALTERNATE and DIGITIZER are other names of BUTTONS (the digitizer groups, aliased
+        // "ALTERNATE BUTTONSn"). Declared in this order, value 0 still prints as BUTTONS, the
+        // name GetGroupByNumber looks for in the aliases.
+        ALTERNATE = 0,
         BUTTONS = 0,
-        AUX = 1
+        AUX = 1,
+        DIGITIZER = 0
     }
 
 	/// <summary>

@@ -40,6 +40,7 @@ namespace Autodesk.AutoCAD.Customization
         /// </summary>
         NOCONVERTER = 28,
         ContextualTabDisplayTypeConverter = 29,
-        UpdateTypeConverter = 30
+        UpdateTypeConverter = 30,
+        EnumFilteredConverter = 31
     }
 }
