@@ -532,7 +532,7 @@ internal partial class CuiSerializationReader : System.Xml.Serialization.XmlSeri
             }
             else if (!_fieldFilled[9] && (object)this.Reader.LocalName == (object)this.id_FloatingOrientation && (object)this.Reader.NamespaceURI == (object)this.id54_Item)
             {
-                panelSrc.FloatingOrientation = this.Read_RibbonPanelFloatingOrientation(this.Reader.Value);
+                panelSrc.FloatingOrientation = (Autodesk.AutoCAD.Customization.Orientation)this.Read_RibbonPanelFloatingOrientation(this.Reader.Value);
                 _fieldFilled[9] = true;
             }
             else if (!_fieldFilled[10] && (object)this.Reader.LocalName == (object)this.id_PanelResizeOrder && (object)this.Reader.NamespaceURI == (object)this.id54_Item)
