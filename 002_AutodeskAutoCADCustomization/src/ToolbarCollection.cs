@@ -404,7 +404,7 @@ namespace Autodesk.AutoCAD.Customization
 			// NOTE: the Clone method of the item collection should check for duplicates
 			// so there's no additional code to specify duplicate aliases here...
 
-			foreach (ModelessBase modeless in sourceToolbar.ToolbarItems)
+			foreach (ToolbarItemBase modeless in sourceToolbar.ToolbarItems)
 			{
 				if (modeless is ToolbarButton)
 				{
