@@ -440,7 +440,7 @@ namespace Autodesk.AutoCAD.Customization {
             WriteAttribute(@"MenuGroup", @"", ((global::System.String)(o.MenuGroup)));
             WriteAttribute(@"pUID", @"", ((global::System.String)(o.PopMenuID)));
             WriteAttribute(@"RevisionLabel", @"", ((global::System.String)(o.RevisionLabel)));
-            WriteAttribute(@"Display", @"", global::System.Xml.XmlConvert.ToString(((global::System.Boolean)(o.Display))));
+            WriteAttribute(@"Display", @"", global::System.Xml.XmlConvert.ToString(((global::System.Int32)(o.Display))));
             WriteAttribute(@"UID", @"", ((global::System.String)(o.ElementID)));
             this.Write3_Revision(@"Revision", null, o.CompatibilityRevision, false, false);
             this.Write3_Revision(@"ModifiedRev", null, ((global::Autodesk.AutoCAD.Customization.Revision)(o.Revision)), false, false);
@@ -474,7 +474,7 @@ namespace Autodesk.AutoCAD.Customization {
             WriteAttribute(@"MenuGroup", @"", ((global::System.String)(o.MenuGroup)));
             WriteAttribute(@"pUID", @"", ((global::System.String)(o.ToolbarId)));
             WriteAttribute(@"RevisionLabel", @"", ((global::System.String)(o.RevisionLabel)));
-            WriteAttribute(@"Display", @"", global::System.Xml.XmlConvert.ToString(((global::System.Boolean)(o.Display))));
+            WriteAttribute(@"Display", @"", global::System.Xml.XmlConvert.ToString(((global::System.Int32)(o.Display))));
             WriteAttribute(@"ToolbarOrient", "", this.Write17_ToolbarOrient(((global::Autodesk.AutoCAD.Customization.ToolbarOrient)(o.ToolbarOrient))));
             WriteAttribute(@"xval", @"", global::System.Xml.XmlConvert.ToString(((global::System.Double)(o.XCoordinate))));
             WriteAttribute(@"yval", @"", global::System.Xml.XmlConvert.ToString(((global::System.Double)(o.YCoordinate))));
