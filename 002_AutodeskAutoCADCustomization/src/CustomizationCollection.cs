@@ -40,6 +40,14 @@ namespace Autodesk.AutoCAD.Customization
             Owner = owner;
         }
 
+        /// <summary>
+        /// A collection without an owner yet, as the serializer makes it; PostProcessCollection
+        /// sets the owner.
+        /// </summary>
+        protected CustomizationCollection()
+        {
+        }
+
         /// <include file='../acCui.xml' path='acdoc/members/member[@name="M:OnClear"]/doc/*'/>
         protected override void OnClear()
         {

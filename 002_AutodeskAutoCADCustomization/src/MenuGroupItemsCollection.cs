@@ -18,6 +18,15 @@ namespace Autodesk.AutoCAD.Customization
             Owner = owner;
         }
 
+        /// <summary>
+        /// A collection without an owner yet, as the serializer makes it; PostProcessCollection
+        /// sets the owner.
+        /// </summary>
+        /// <exclude />
+        internal MenuGroupItemsCollection()
+        {
+        }
+
         /// <summary> See <see cref="System.Collections.CollectionBase.OnClear"/> </summary>
         protected override void OnClear()
         {
