@@ -54,8 +54,7 @@ namespace Autodesk.AutoCAD.Customization
                 MenuMacro clone = CustomizationSection.CloneMenuMacro(source.MenuMacroReference, false);
                 MacroID = clone.ElementID;
             }
-            if (source._name != null)
-                _name = XlateString.Assign(this, _name, XlateString.ToString(source._name));
+            _name = XlateString.Assign(this, _name, XlateString.ToString(source._name));
             m_slideName = source.SlideName;
             m_slideLibrary = source.SlideLibrary;
 

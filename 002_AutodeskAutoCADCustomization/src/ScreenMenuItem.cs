@@ -45,8 +45,7 @@ namespace Autodesk.AutoCAD.Customization
                 MenuMacro clone = CustomizationSection.CloneMenuMacro(source.MenuMacroReference, false);
                 MacroID = clone.ElementID;
             }
-            if (source._name != null)
-                _name = XlateString.Assign(this, _name, XlateString.ToString(source._name));
+            _name = XlateString.Assign(this, _name, XlateString.ToString(source._name));
 
             if (index > -1 && index < Parent.ScreenMenuItems.Count)
                 Parent.ScreenMenuItems.Insert(index, this);

@@ -44,7 +44,7 @@ namespace Autodesk.AutoCAD.Customization
             : base(parent)
         {
             _flyoutName = XlateString.Assign(this, _flyoutName, name);
-            if (!Util.IsEmpty(UID))
+            if (null != UID)
                 ElementID = UID;
             m_toolbarReference = toolbarReference;
             m_smallImage = smallImage;
