@@ -1989,6 +1989,7 @@ namespace Autodesk.AutoCAD.Customization
             {
                 ESWindow.UseTransparency = (YesNoIgnoreToggle)yesNoConverter.ConvertFromInvariantString(useTransparency);
             }
+            ESWindow.TransparencyAmount = transparencyAmount;
             ESWindow.Orientation = (DockableWindowOrient)TypeDescriptor.GetConverter(ESWindow.Orientation).ConvertFromInvariantString(orientation);
             ESWindow.XCoordinate = float_x;
             ESWindow.YCoordinate = float_y;
