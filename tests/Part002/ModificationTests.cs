@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autodesk.AutoCAD.Customization;
+using Xunit;
+
+namespace Tests.Part002
+{
+    public class ModificationTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "p002-cm-" + Guid.NewGuid().ToString("N"));
+
+        public ModificationTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void ModificationsAreSavedAndOpenedAgain()
+        {
+            string file = Path.Combine(dir, "ACAD.cuid");
+            var section = new CustomizationSection();
+            var cm = new CustomizationModification(file, section);
+            Assert.True(File.Exists(file));
+            cm.MenuGroupName = "ACAD";
+            Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Remove, "ID_Old")));
+            Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Add, "ID_New", "ID_MnDraw", "ID_Line")));
+            Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Modify, "ID_Changed")));
+            Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Reserve, "ID_Kept")));
+            Assert.True(cm.Save());
+
+            var back = new CustomizationModification(file, section);
+            Assert.Equal("ACAD", back.MenuGroupName);
+            Assert.Equal("ID_Old", Assert.Single(back.Removes.Cast<ModificationItem>()).ElementID);
+            ModificationItem add = Assert.Single(back.Adds.Cast<ModificationItem>());
+            Assert.Equal(MODIFICATIONACTION.Add, add.ModAction);
+            Assert.Equal("ID_MnDraw", add.ContainerID);
+            Assert.Equal("ID_Line", add.InsertAfter);
+            Assert.Equal("ID_Changed", Assert.Single(back.Modifications.Cast<ModificationItem>()).ElementID);
+            Assert.Equal("ID_Kept", Assert.Single(back.Reserves.Cast<ModificationItem>()).ElementID);
+            Assert.False(back.isModified);
+        }
+
+        [Fact]
+        public void AnIdIsRefusedTwiceInOneListButNotAcrossLists()
+        {
+            var cm = new CustomizationModification(Path.Combine(dir, "x.cuid"), new CustomizationSection());
+            Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Remove, "ID_A")));
+            Assert.False(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Remove, "ID_A")));
+            Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Modify, "ID_A")));
+            Assert.False(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Unknown, "ID_B")));
+            Assert.Single(cm.Removes.Cast<ModificationItem>());
+        }
+
+        [Fact]
+        public void DeleteIgnoresCaseAndDefaultsToRemoves()
+        {
+            var cm = new CustomizationModification(Path.Combine(dir, "x.cuid"), new CustomizationSection());
+            cm.AddItem(new ModificationItem(MODIFICATIONACTION.Reserve, "ID_A"));
+            cm.AddItem(new ModificationItem(MODIFICATIONACTION.Remove, "ID_B"));
+            Assert.False(cm.DeleteItem("ID_A"));
+            Assert.True(cm.DeleteItem("id_b"));
+            Assert.True(cm.DeleteItem(MODIFICATIONACTION.Reserve, "id_a"));
+            Assert.Empty(cm.Removes);
+            Assert.Empty(cm.Reserves);
+        }
+
+        [Fact]
+        public void ChangesMarkDirtyAndSaveMarksClean()
+        {
+            var cm = new CustomizationModification(Path.Combine(dir, "x.cuid"), new CustomizationSection());
+            int raised = 0;
+            cm.Modified += (s, e) => raised++;
+            Assert.False(cm.isModified);
+            cm.AddItem(new ModificationItem(MODIFICATIONACTION.Add, "ID_A"));
+            Assert.True(cm.isModified);
+            Assert.Equal(1, raised);
+            cm.Save();
+            Assert.False(cm.isModified);
+        }
+
+        [Fact]
+        public void ItemsWithoutActionAreDroppedAndUnknownActionFailsTheOpen()
+        {
+            string file = Path.Combine(dir, "x.cuid");
+            File.WriteAllText(file,
+                "<CustModification MenuGroupName=\"G\"><Modification><Item>ID_NoAction</Item></Modification>" +
+                "<Modification><Action>Reserve</Action><Item>ID_R</Item></Modification></CustModification>");
+            var cm = new CustomizationModification(file, new CustomizationSection());
+            Assert.Equal("ID_R", Assert.Single(cm.Reserves.Cast<ModificationItem>()).ElementID);
+            Assert.Empty(cm.Removes);
+            Assert.Empty(cm.Adds);
+            Assert.Empty(cm.Modifications);
+
+            File.WriteAllText(file,
+                "<CustModification><Modification><Action>Rename</Action><Item>ID_X</Item></Modification></CustModification>");
+            Assert.False(new CustomizationModification(new CustomizationSection()).Open(file));
+        }
+
+        [Fact]
+        public void AFileThatCannotBeCreatedFailsWithFileSaveException()
+        {
+            Assert.Throws<FileSaveException>(() => new CustomizationModification(Path.Combine(dir, "missing", "x.cuid"), new CustomizationSection()));
+        }
+    }
+}
