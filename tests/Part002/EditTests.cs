@@ -61,6 +61,9 @@ namespace Tests.Part002
             Assert.Equal("^C^C_line", copy.macro.Command);
             Assert.Same(copy, dst.getMenuMacro(copy.ElementID));
             Assert.Null(dst.CloneMenuMacro(null, true));
+
+            MenuMacro ov = new MenuMacro(line.Parent, "Ov", "^C^C_ov", null, null, MacroType.Overrides, null, null, null);
+            Assert.NotSame(ov, src.CloneMenuMacro(ov, true));   // overrides are never reused
         }
 
         [Fact]
@@ -169,7 +172,10 @@ namespace Tests.Part002
             Workspace ws = new Workspace(cs, "Main");
             WorkspacePopMenu wsPop = cs.CreateWSPop(ws, pop, "OLD");
             WorkspaceToolbar wsTb = cs.CreateWSToolbar(ws, tb, cs);
+            WorkspaceQuickAccessToolbar wsQat = cs.CreateWSQuickAccessToolbar(ws, new QuickAccessToolbar(cs.MenuGroup), cs);
+            ImageMenuItem slide = new ImageMenuItem(new ImageMenu(cs.MenuGroup, "Pick", Aliases("image_1")), mm, "s1", "old");
 
+            Assert.Throws<ArgumentOutOfRangeException>(() => cs.MenuGroupName = "NEW NAME");
             cs.MenuGroupName = "NEW";
 
             Assert.Equal("NEW", cs.MenuGroupName);
@@ -178,6 +184,8 @@ namespace Tests.Part002
             Assert.Equal("OTHER.Tools", foreign.ToolbarReference);
             Assert.Equal("NEW", wsPop.MenuGroup);
             Assert.Equal("NEW", wsTb.MenuGroup);
+            Assert.Equal("NEW", wsQat.MenuGroup);
+            Assert.Equal("NEW", slide.SlideLibrary);
         }
 
         class RecordingBag : IPropertyBag
@@ -216,6 +224,22 @@ namespace Tests.Part002
             Assert.Equal("Draw", bag.Added[0].Value);
             Assert.Equal(tb.ElementID, bag.Added.Last().Value);
             Assert.True(bag.Added.Last().ReadOnly);
+
+            MenuMacro mm = cs.CreateNewMenuMacro();
+            ButtonGroup bg = new ButtonGroup(cs.MenuGroup, Aliases("AUX1"), BUTTONPREFIX.AUX);
+            ButtonItem bi = new ButtonItem(bg, mm), blank = new ButtonItem(bg);
+            bag = new RecordingBag();
+            bi.FillPropertyBag(bag);
+            Assert.Equal(new[] { "Name", "HelpString", "Command", "Tags", "MacroID" }, bag.Added.Select(p => p.Member));
+            Assert.Equal("^C^C", bag.Added[2].Value);
+            bag = new RecordingBag();
+            blank.FillPropertyBag(bag);
+            Assert.Empty(bag.Added);
+
+            cs.ReadOnly_Internal = true;
+            bag = new RecordingBag();
+            cs.FillPropertyBag(bag);
+            Assert.All(bag.Added, p => Assert.True(p.ReadOnly));
         }
     }
 }

@@ -49,14 +49,17 @@ namespace Tests.Part002
             QuickAccessToolbar qat = new QuickAccessToolbar(cs.MenuGroup);
             Workspace a = new Workspace(cs, "A"), b = new Workspace(cs, "B");
             cs.CreateWSPop(a, pop, "WSG");
+            cs.CreateWSToolbar(a, tb, cs).Display = 0;   // an entry already there keeps its display
 
             cs.AddWSPopToAllWorkspaces(pop, cs);
             cs.AddWSToolbarToAllWorkspaces(tb, cs);
             cs.AddWSQuickAccessToolbarToAllWorkspaces(qat, cs);
+            Assert.Equal(0, cs.FindWSToolbar(a, tb, "WSG").Display);
+            Assert.Equal(1, cs.FindWSToolbar(b, tb, "WSG").Display);
             foreach (Workspace ws in new[] { a, b })
             {
                 Assert.Single(ws.WorkspacePopMenus);
-                Assert.Equal(1, cs.FindWSToolbar(ws, tb, "WSG").Display);
+                Assert.Single(ws.WorkspaceToolbars);
                 Assert.NotNull(cs.FindWSQuickAccessToolbar(ws, qat, "WSG"));
             }
 
@@ -127,6 +130,15 @@ namespace Tests.Part002
                 Assert.Equal(ToolbarOrient.left, wsTb.ToolbarOrient);
                 Assert.Equal(45, esw.TransparencyAmount);
                 Assert.Equal(DockableWindowOrient.left, esw.Orientation);
+                Assert.Same(esw, cs.UpdateESW("Props", null, 0, null, null, null, null, 0, "right", 0, 0, 0, 0, 0, 0, 250, 600, null, "PropWin", null, 0));
+                Assert.Equal("Props", esw.Name);
+                Assert.True(cs.UpdateWorkspaceComplete());
+                cs.UpdateWorkspaceConfig("Main", false, true);
+                Workspace fresh = cs.UpdateWorkspace("Fresh", "WS_FRESH", null, null, null, null, null, null, null, null);
+                Assert.Equal(new[] { "MAIN", "Fresh" }, cs.Workspaces.Cast<Workspace>().Select(w => w.Name));
+                Assert.Equal("WS_FRESH", fresh.ElementID);
+                Assert.Equal(new[] { "Main" }, ConfigNames(cs));
+                Assert.False(((WorkspaceConfig)cs.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs[0]).Display);
                 Assert.True(cs.UpdateWorkspaceComplete());
 
                 CustomizationSection reopened = new CustomizationSection(file);
@@ -136,7 +148,9 @@ namespace Tests.Part002
                 WorkspaceToolbar backTb = back.WorkspaceToolbars.Cast<WorkspaceToolbar>().Single();
                 Assert.Equal(new[] { 0, 5, 6, 2, 3 }, new[] { backTb.Display, backTb.XCoordinate, backTb.YCoordinate, backTb.Rows, backTb.DockColumn });
                 WorkspaceDockableWindow backEsw = back.DockableWindows.Cast<WorkspaceDockableWindow>().Single();
-                Assert.Equal("PropWin", backEsw.ClassName);
+                Assert.Equal("Props", backEsw.Name);
+                Assert.Equal(DockableWindowOrient.right, backEsw.Orientation);
+                Assert.NotNull(reopened.getWorkspace("Fresh"));
                 Assert.Equal(250, backEsw.DockWidth);
             }
             finally
