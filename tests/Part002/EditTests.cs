@@ -80,6 +80,9 @@ namespace Tests.Part002
             Assert.Equal(new[] { "POP504" }, shortcut.Aliases.Cast<string>());
             Assert.Equal(3, cs.MenuGroup.PopMenus.Count);
             Assert.Same(shortcut, cs.getPopMenu(shortcut.ElementID));
+            PopMenuItem item = new PopMenuItem(cs.CreateNewMenuMacro(), "Item", top, -1);
+            Assert.Same(item, cs.getPopMenuItemBase(item.ElementID));
+            Assert.Same(item, cs.getMenuObj(item.ElementID));
             Assert.True(cs.IsModified);
         }
 
@@ -95,6 +98,9 @@ namespace Tests.Part002
 
             Assert.Equal(new ToolbarItemBase[] { btn, fly, sep }, tb.ToolbarItems.Cast<ToolbarItemBase>());
             Assert.Same(tb, cs.getToolbar(tb.ElementID));
+            QuickAccessToolbar qat = new QuickAccessToolbar(cs.MenuGroup);
+            Assert.Same(qat, cs.getQuickAccessToolbar(qat.ElementID));
+            Assert.Null(cs.getToolbar(qat.ElementID));
             Assert.Same(btn, cs.getToolbarButton(btn.ElementID));
             Assert.Same(fly, cs.getToolbarFlyout(fly.ElementID));
             Assert.Null(cs.getToolbarButton(fly.ElementID));
