@@ -222,6 +222,18 @@ namespace Autodesk.AutoCAD.Customization
             {
                 m_macros = new MacroCollection();
             }
+
+            // When help strings are being migrated, an empty help string is filled from the
+            // migrated text stored under this ElementID, as pop menus and toolbars do.
+            CustWrap cw = GetCUI();
+            if (cw.IsMigratingHelpStrings() && ElementID != null && macro != null && (macro.HelpString == null || macro.HelpString.Length == 0))
+            {
+                XlateString xs = cw.LookupMigratedHelpString(ElementID);
+                if (xs != null)
+                {
+                    macro.SerializedHelpString = xs;
+                }
+            }
             foreach (Macro m in m_macros)
             {
                 m.PostProcess(this);

@@ -81,6 +81,7 @@ namespace Tests.Part002
             Assert.Equal(new[] { "N", "S", null }, keys.Select(a => a.KeyCombo.AcceleratorCharacter).ToArray());
             Assert.Equal("F1", keys[2].KeyCombo.VirtualCharacter);
             Assert.Equal("ID_New", keys[0].MenuMacroReference.ElementID);
+            Assert.Equal("Creates a new drawing:  NEW", keys[0].MenuMacroReference.macro.HelpString);
         }
 
         [Fact]
