@@ -704,6 +704,15 @@ namespace Autodesk.AutoCAD.Customization
 			}
 		}
 
+		/// <summary>
+		/// A change to a property or category is a change to the object type that holds it.
+		/// </summary>
+		public override void SetIsModified()
+		{
+			if(Parent != null)
+				Parent.SetIsModified();
+		}
+
     [XmlIgnore()]
 		public string Name
 		{

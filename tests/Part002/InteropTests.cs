@@ -171,7 +171,7 @@ namespace Tests.Part002
         public void InitializeOutsideAHostFindsNoEntryPoint()
         {
             IExtensionApplication app = new MenuPackageIOApplication();
-            Exception e = Assert.Throws<Exception>(() => app.Initialize());
+            System.Exception e = Assert.Throws<System.Exception>(() => app.Initialize());
             Assert.Contains("unable to obtain proc address", e.Message);
         }
     }

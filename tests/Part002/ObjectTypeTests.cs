@@ -70,6 +70,19 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void AnEditInsideACategoryIsSavedInPlace()
+        {
+            string saved = Path.Combine(dir, "objects.cuix");
+            Assert.True(OpenObjects().SaveAs(saved));
+            CustomizationSection cs = new CustomizationSection(saved);
+            Geometry(cs.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine")).PropertyList.FindWithName("Angle").state = 0;
+            Assert.True(cs.Save());
+
+            CustomizationSection back = new CustomizationSection(saved);
+            Assert.Single(Geometry(back.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine")).PropertyList);
+        }
+
+        [Fact]
         public void SubtypesAreReadAndWrittenWithTheirGuid()
         {
             CustomizationSection cs = OpenObjects();
