@@ -102,6 +102,19 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void ACustomTypeKeepsItsMark()
+        {
+            CustomizationSection cs = OpenObjects();
+            cs.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine").IsEntityType = false;
+            string saved = Path.Combine(dir, "objects.cuix");
+            Assert.True(cs.SaveAs(saved));
+
+            CustomizationSection back = new CustomizationSection(saved);
+            Assert.False(back.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine").IsEntityType);
+            Assert.True(back.MenuGroup.RolloverTooltipObjectTypes.FindWithName("AcDbCircle").IsEntityType);
+        }
+
+        [Fact]
         public void CategoryStateIsIndeterminateWhenChildrenDifferAndSetsAllChildren()
         {
             CustomizationSection cs = OpenObjects();
