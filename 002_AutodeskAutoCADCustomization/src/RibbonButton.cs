@@ -9,15 +9,6 @@ namespace Autodesk.AutoCAD.Customization
         /// <summary>
         /// Parameterless constructor leaves the element without a parent.
         /// </summary>
-        internal RibbonButton() : base((CustomizationElement)null) { }
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new button.</param>
-        public RibbonButton(CustomizationElement parent)
-            : base(parent)
-        {
-        }
+        internal RibbonButton() { }
     }
 }

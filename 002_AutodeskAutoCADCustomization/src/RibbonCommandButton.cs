@@ -17,15 +17,6 @@ namespace Autodesk.AutoCAD.Customization
         /// </summary>
         internal RibbonCommandButton() : base((CustomizationElement)null) { }
 
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new button.</param>
-        public RibbonCommandButton(CustomizationElement parent)
-            : base(parent)
-        {
-        }
-
         private string msMacroID;
         private RibbonButtonStyle mButtonStyle;
         private string msKeyTip;

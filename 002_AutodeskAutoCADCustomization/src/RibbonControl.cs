@@ -11,16 +11,7 @@ namespace Autodesk.AutoCAD.Customization
         /// <summary>
         /// Parameterless constructor leaves the element without a parent.
         /// </summary>
-        internal RibbonControl() : base((CustomizationElement)null) { }
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new control.</param>
-        public RibbonControl(CustomizationElement parent)
-            : base(parent)
-        {
-        }
+        internal RibbonControl() { }
 
         // NaN means "not set": the writer leaves such a width out of the file.
         private double mMinWidth = double.NaN;

@@ -12,16 +12,7 @@ namespace Autodesk.AutoCAD.Customization
         /// <summary>
         /// Parameterless constructor leaves the element without a parent.
         /// </summary>
-        internal RibbonDataBoundDropDown() : base((CustomizationElement)null) { }
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new drop-down.</param>
-        public RibbonDataBoundDropDown(CustomizationElement parent)
-            : base(parent)
-        {
-        }
+        internal RibbonDataBoundDropDown() { }
 
         private string msSmallImage;
         private string msLargeImage;

@@ -11,16 +11,7 @@ namespace Autodesk.AutoCAD.Customization
         /// <summary>
         /// Parameterless constructor leaves the element without a parent.
         /// </summary>
-        internal RibbonGalleryControl() : base((CustomizationElement)null) { }
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new gallery.</param>
-        public RibbonGalleryControl(CustomizationElement parent)
-            : base(parent)
-        {
-        }
+        internal RibbonGalleryControl() { }
 
         private GalleryDisplayMode mDisplayMode;
 

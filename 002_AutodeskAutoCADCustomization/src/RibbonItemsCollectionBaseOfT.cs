@@ -31,12 +31,11 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         /// <summary>
-        /// Gets or sets the element at the specified index.
+        /// Gets the element at the specified index.
         /// </summary>
         public new T this[int index]
         {
             get { return (T)List[index]; }
-            set { List[index] = value; }
         }
 
         /// <summary>

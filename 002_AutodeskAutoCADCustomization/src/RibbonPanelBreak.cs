@@ -10,14 +10,5 @@ namespace Autodesk.AutoCAD.Customization
         /// Parameterless constructor leaves the element without a parent.
         /// </summary>
         internal RibbonPanelBreak() : base((CustomizationElement)null) { }
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new break.</param>
-        public RibbonPanelBreak(CustomizationElement parent)
-            : base(parent)
-        {
-        }
     }
 }

@@ -14,15 +14,6 @@ namespace Autodesk.AutoCAD.Customization
         /// </summary>
         internal RibbonPanelSourceReference() : base((CustomizationElement)null) { }
 
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="ribbonTabSource">The tab that contains the new reference.</param>
-        public RibbonPanelSourceReference(RibbonTabSource ribbonTabSource)
-            : base(ribbonTabSource)
-        {
-        }
-
         private string msPanelId;
         private RibbonPanelResizeStyle mResizeStyle;
 

@@ -8,24 +8,13 @@ namespace Autodesk.AutoCAD.Customization
     /// </summary>
     public class RibbonRow : RibbonItem, ICustomizationContainer
     {
-
         /// <summary>
-        /// Parameterless constructor creates the items without an owner; the public constructor
-        /// passes this element as the owner.
+        /// Parameterless constructor creates the items without an owner; PostProcess makes this
+        /// element their owner.
         /// </summary>
         internal RibbonRow() : base((CustomizationElement)null)
         {
             this.mItems = new RibbonItemCollection();
-        }
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new one.</param>
-        public RibbonRow(CustomizationElement parent)
-            : base(parent)
-        {
-            this.mItems = new RibbonItemCollection(this);
         }
 
         private RibbonItemCollection mItems;
@@ -62,6 +51,7 @@ namespace Autodesk.AutoCAD.Customization
                 }
             }
         }
+
         private void CopyProperties(RibbonItem source)
         {
             RibbonRow other = source as RibbonRow;
@@ -84,17 +74,7 @@ namespace Autodesk.AutoCAD.Customization
                 return;
             }
             CopyProperties(source);
-            foreach (RibbonItem item in other.Items)
-            {
-                // Child items are deep-copied through their own CopyFrom and appended.
-                RibbonItem clone = (RibbonItem)Activator.CreateInstance(item.GetType(), true);
-                if (this.Parent != null)
-                {
-                    clone.Parent = this;
-                }
-                clone.CopyFrom(item);
-                this.Items.Add(clone);
-            }
+            this.Items.AddCopies(other.Items, this);
         }
 
         /// <summary>
@@ -120,14 +100,7 @@ namespace Autodesk.AutoCAD.Customization
 
         internal override void GetMenuMacros(Collection<MenuMacro> menuMacros)
         {
-            if (menuMacros == null)
-            {
-                return;
-            }
-            foreach (RibbonItem item in Items)
-            {
-                item.GetMenuMacros(menuMacros);
-            }
+            Items.GetMenuMacros(menuMacros);
         }
     }
 }

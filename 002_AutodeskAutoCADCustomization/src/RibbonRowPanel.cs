@@ -8,24 +8,13 @@ namespace Autodesk.AutoCAD.Customization
     /// </summary>
     public class RibbonRowPanel : RibbonItem, ICustomizationContainer
     {
-
         /// <summary>
-        /// Parameterless constructor creates the items without an owner; the public constructor
-        /// passes this element as the owner.
+        /// Parameterless constructor creates the items without an owner; PostProcess makes this
+        /// element their owner.
         /// </summary>
         internal RibbonRowPanel() : base((CustomizationElement)null)
         {
             this.mItems = new RibbonItemCollection();
-        }
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new one.</param>
-        public RibbonRowPanel(CustomizationElement parent)
-            : base(parent)
-        {
-            this.mItems = new RibbonItemCollection(this);
         }
 
         private RibbonItemCollection mItems;
@@ -96,6 +85,7 @@ namespace Autodesk.AutoCAD.Customization
                 }
             }
         }
+
         private void CopyProperties(RibbonItem source)
         {
             RibbonRowPanel other = source as RibbonRowPanel;
@@ -120,17 +110,7 @@ namespace Autodesk.AutoCAD.Customization
                 return;
             }
             CopyProperties(source);
-            foreach (RibbonItem item in other.Items)
-            {
-                // Child items are deep-copied through their own CopyFrom and appended.
-                RibbonItem clone = (RibbonItem)Activator.CreateInstance(item.GetType(), true);
-                if (this.Parent != null)
-                {
-                    clone.Parent = this;
-                }
-                clone.CopyFrom(item);
-                this.Items.Add(clone);
-            }
+            this.Items.AddCopies(other.Items, this);
         }
 
         /// <summary>
@@ -156,14 +136,7 @@ namespace Autodesk.AutoCAD.Customization
 
         internal override void GetMenuMacros(Collection<MenuMacro> menuMacros)
         {
-            if (menuMacros == null)
-            {
-                return;
-            }
-            foreach (RibbonItem item in Items)
-            {
-                item.GetMenuMacros(menuMacros);
-            }
+            Items.GetMenuMacros(menuMacros);
         }
     }
 }

@@ -12,15 +12,6 @@ namespace Autodesk.AutoCAD.Customization
         /// </summary>
         internal RibbonSeparator() : base((CustomizationElement)null) { }
 
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new separator.</param>
-        public RibbonSeparator(CustomizationElement parent)
-            : base(parent)
-        {
-        }
-
         private RibbonSeparatorStyle mSeparatorStyle;
 
         /// <summary>

@@ -11,24 +11,13 @@ namespace Autodesk.AutoCAD.Customization
     public class RibbonSplitButton : RibbonItem, ICustomizationContainer
     {
         /// <summary>
-        /// Parameterless constructor creates the items and the command without an owner; the
-        /// public constructor passes this button as the owner.
+        /// Parameterless constructor creates the items and the command without an owner;
+        /// PostProcess makes this button their owner.
         /// </summary>
         internal RibbonSplitButton() : base((CustomizationElement)null)
         {
             this.mItems = new RibbonItemCollection();
             this.mCommand = new RibbonSplitButtonCommand();
-        }
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new split button.</param>
-        public RibbonSplitButton(CustomizationElement parent)
-            : base(parent)
-        {
-            this.mItems = new RibbonItemCollection(this);
-            this.mCommand = new RibbonSplitButtonCommand(this);
         }
 
         private RibbonItemCollection mItems;
@@ -253,16 +242,7 @@ namespace Autodesk.AutoCAD.Customization
                 return;
             }
             CopyProperties(source);
-            foreach (RibbonItem item in button.Items)
-            {
-                RibbonItem clone = (RibbonItem)Activator.CreateInstance(item.GetType(), true);
-                if (this.Parent != null)
-                {
-                    clone.Parent = this;
-                }
-                clone.CopyFrom(item);
-                this.Items.Add(clone);
-            }
+            this.Items.AddCopies(button.Items, this);
         }
 
         /// <summary>
@@ -289,15 +269,8 @@ namespace Autodesk.AutoCAD.Customization
 
         internal override void GetMenuMacros(Collection<MenuMacro> menuMacros)
         {
-            if (menuMacros == null)
-            {
-                return;
-            }
             this.Command.GetMenuMacros(menuMacros);
-            foreach (RibbonItem item in Items)
-            {
-                item.GetMenuMacros(menuMacros);
-            }
+            Items.GetMenuMacros(menuMacros);
         }
     }
 }

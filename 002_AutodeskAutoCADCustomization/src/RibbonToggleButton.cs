@@ -10,15 +10,6 @@ namespace Autodesk.AutoCAD.Customization
         /// <summary>
         /// Parameterless constructor leaves the element without a parent.
         /// </summary>
-        internal RibbonToggleButton() : base((CustomizationElement)null) { }
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="parent">The element that contains the new button.</param>
-        public RibbonToggleButton(CustomizationElement parent)
-            : base(parent)
-        {
-        }
+        internal RibbonToggleButton() { }
     }
 }
