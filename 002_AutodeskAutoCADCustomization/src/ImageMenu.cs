@@ -140,7 +140,6 @@ namespace Autodesk.AutoCAD.Customization
         public new MenuGroup Parent
         {
             get { return (MenuGroup)base.Parent; }
-            set { base.Parent = value; }
         }
         #endregion
 

@@ -123,7 +123,6 @@ namespace Autodesk.AutoCAD.Customization
         public new ImageMenu Parent
         {
             get { return (ImageMenu)base.Parent; }
-            set { base.Parent = value; }
         }
         #endregion
 

@@ -29,12 +29,11 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         /// <summary>
-        /// Gets or sets the panel set at the specified index.
+        /// Gets the panel set at the specified index.
         /// </summary>
         public new PanelSet this[int index]
         {
             get { return (PanelSet)List[index]; }
-            set { List[index] = value; }
         }
 
         internal override void PostProcessCollection(MenuGroup owner)

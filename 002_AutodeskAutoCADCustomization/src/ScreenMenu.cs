@@ -165,7 +165,6 @@ namespace Autodesk.AutoCAD.Customization
         public new MenuGroup Parent
         {
             get { return (MenuGroup)base.Parent; }
-            set { base.Parent = value; }
         }
         #endregion
 

@@ -77,7 +77,6 @@ namespace Autodesk.AutoCAD.Customization
         public new ScreenMenu Parent
         {
             get { return (ScreenMenu)base.Parent; }
-            set { base.Parent = value; }
         }
 
         /// <summary>

@@ -136,7 +136,6 @@ namespace Autodesk.AutoCAD.Customization
         public new MenuGroup Parent
         {
             get { return (MenuGroup)base.Parent; }
-            set { base.Parent = value; }
         }
         #endregion
 

@@ -36,7 +36,6 @@ namespace Autodesk.AutoCAD.Customization
         public new Toolbar Parent
         {
             get { return (Toolbar)base.Parent; }
-            set { base.Parent = value; }
         }
 
         /// <summary>

@@ -54,12 +54,11 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         /// <summary>
-        /// Gets or sets the panel reference at the specified index.
+        /// Gets the panel reference at the specified index.
         /// </summary>
         public new WSRibbonPanelSourceReference this[int index]
         {
             get { return (WSRibbonPanelSourceReference)List[index]; }
-            set { List[index] = value; }
         }
 
         protected override void OnValidate(Object value)

@@ -11,6 +11,9 @@ namespace Autodesk.AutoCAD.Customization
     {
         private string m_name;
 
+        /// <summary>
+        /// Used by CustomizationCollection.MoveItems, which makes a collection of the same type.
+        /// </summary>
         internal WorkspaceDockableWindowCollection()
             : base(null)
         {
@@ -19,16 +22,6 @@ namespace Autodesk.AutoCAD.Customization
         internal WorkspaceDockableWindowCollection(Workspace owner)
             : base(owner)
         {
-        }
-
-        /// <summary>
-        /// The owning workspace.
-        /// </summary>
-        [XmlIgnore]
-        public new Workspace Owner
-        {
-            get { return (Workspace)base.Owner; }
-            set { base.Owner = value; }
         }
 
         /// <summary>
@@ -54,12 +47,11 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         /// <summary>
-        /// Gets or sets the dockable window at the specified index.
+        /// Gets the dockable window at the specified index.
         /// </summary>
         public new WorkspaceDockableWindow this[int index]
         {
             get { return (WorkspaceDockableWindow)List[index]; }
-            set { List[index] = value; }
         }
 
         /// <summary>

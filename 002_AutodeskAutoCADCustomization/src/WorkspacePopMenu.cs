@@ -138,7 +138,6 @@ namespace Autodesk.AutoCAD.Customization
         public new Workspace Parent
         {
             get { return (Workspace)base.Parent; }
-            set { base.Parent = value; }
         }
         #endregion
 

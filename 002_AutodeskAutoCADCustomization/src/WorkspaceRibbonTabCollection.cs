@@ -79,12 +79,11 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         /// <summary>
-        /// Gets or sets the tab reference at the specified index.
+        /// Gets the tab reference at the specified index.
         /// </summary>
         public new WSRibbonTabSourceReference this[int index]
         {
             get { return (WSRibbonTabSourceReference)List[index]; }
-            set { List[index] = value; }
         }
 
         /// <summary>
