@@ -569,7 +569,7 @@ namespace Autodesk.AutoCAD.Customization {
 
         private enum ButtonType { MouseButton, DigitizerButton, Unknown, AUX = MouseButton };
 
-        private readonly FileVersion PostRioFileVer = Settings.PostRioFileVer;
+        private readonly FileVersion PostRioFileVer = new FileVersion(0, 3, 2, 0);
         
         private System.Collections.Generic.Dictionary<string, string> mRenamedPanelIds = new System.Collections.Generic.Dictionary<string, string>();
 

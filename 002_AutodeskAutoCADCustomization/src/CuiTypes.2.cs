@@ -12,9 +12,12 @@ namespace Autodesk.AutoCAD.Customization
     /// </summary>
     public enum BUTTONPREFIX
     {
-        // ALTERNATE and DIGITIZER are other names of BUTTONS (the digitizer groups, aliased
-        // "ALTERNATE BUTTONSn"). Declared in this order, value 0 still prints as BUTTONS, the
-        // name GetGroupByNumber looks for in the aliases.
+        // ALTERNATE and DIGITIZER are other names of BUTTONS: ButtonGroup puts BUTTONS groups
+        // among the digitizer buttons, and PrefixStr names them "ALTERNATE BUTTONSn".
+        // GetGroupByNumber needs value 0 to print as BUTTONS. Which of equal values ToString
+        // prints is left open by the documentation; .NET Framework and Mono binary-search the
+        // values sorted in declaration order and land on the second of the three, so BUTTONS is
+        // declared second.
         ALTERNATE = 0,
         BUTTONS = 0,
         AUX = 1,

@@ -2,7 +2,7 @@ namespace Autodesk.AutoCAD.Customization
 {
     /// <summary>
     /// The product releases a customization element can be stamped with. Revision maps each
-    /// release to its file major/minor numbers; Unknown is a pair that maps to none, and
+    /// release to its file major/minor numbers; Unknown stands for a pair that maps to none, and
     /// CurrentVersion stands for the running release.
     /// </summary>
     public enum Version
