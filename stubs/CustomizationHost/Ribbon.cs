@@ -3,7 +3,7 @@
 
 namespace Autodesk.AutoCAD.Ribbon
 {
-    public static class RibbonNamespace
+    internal static class NamespaceHolder
     {
     }
 }

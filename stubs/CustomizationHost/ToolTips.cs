@@ -3,7 +3,7 @@
 
 namespace Autodesk.AutoCAD.UI.ToolTips
 {
-    public static class ToolTipsNamespace
+    internal static class NamespaceHolder
     {
     }
 }

@@ -65,7 +65,7 @@ namespace Autodesk.AutoCAD.EditorInput
             Message = message;
         }
 
-        public string Message { get; set; }
+        public string Message { get; private set; }
         public string DialogCaption { get; set; }
         public string InitialDirectory { get; set; }
         public string InitialFileName { get; set; }

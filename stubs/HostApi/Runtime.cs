@@ -7,14 +7,12 @@ namespace Autodesk.AutoCAD.Runtime
     [Flags]
     public enum CommandFlags
     {
-        Modal = 0,
         Session = 1,
         NoTileMode = 2
     }
 
     public enum ErrorStatus
     {
-        OK,
         InvalidInput,
         NullObjectPointer,
         EscapePressed
