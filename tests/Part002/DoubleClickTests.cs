@@ -7,29 +7,12 @@ using Xunit;
 
 namespace Tests.Part002
 {
-    public class DoubleClickTests : IDisposable
+    public class DoubleClickTests : FolderTest
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "p002-dc-" + Guid.NewGuid().ToString("N"));
-
-        public DoubleClickTests()
-        {
-            Directory.CreateDirectory(dir);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
-        }
-
-        private static CustomizationSection OpenObjects()
-        {
-            return new CustomizationSection(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Part002", "Data", "objects.cui"));
-        }
-
         [Fact]
         public void DoubleClickActionsAreReadAddedRenamedAndWritten()
         {
-            CustomizationSection cs = OpenObjects();
+            CustomizationSection cs = ObjectTypeTests.OpenObjects();
             DoubleClickAction text = Assert.Single(cs.MenuGroup.DoubleClickActions.Cast<DoubleClickAction>());
             Assert.Equal("TEXT", text.DxfName);
             Assert.Equal("Edits text", text.Description);
@@ -42,7 +25,7 @@ namespace Tests.Part002
             DoubleClickDxfNameChangedEventArgs change = Assert.Single(renamed);
             Assert.Equal("TEXT", change.OldDoubleClickDxfName);
 
-            string saved = Path.Combine(dir, "objects.cuix");
+            string saved = Path.Combine(Dir, "objects.cuix");
             Assert.True(cs.SaveAs(saved));
             CustomizationSection back = new CustomizationSection(saved);
             DoubleClickCollection actions = back.MenuGroup.DoubleClickActions;
@@ -57,7 +40,7 @@ namespace Tests.Part002
         [Fact]
         public void BuildingAndReplacingAnActionRaiseNoRename()
         {
-            CustomizationSection cs = OpenObjects();
+            CustomizationSection cs = ObjectTypeTests.OpenObjects();
             int raised = 0;
             cs.MenuGroup.DoubleClickDxfNameChanged += (s, e) => raised++;
             var circle = new DoubleClickAction(cs.MenuGroup, "Circle", null, "CIRCLE");
@@ -81,7 +64,7 @@ namespace Tests.Part002
         [Fact]
         public void CloneIntoAnotherFileBringsItsMacro()
         {
-            CustomizationSection source = OpenObjects();
+            CustomizationSection source = ObjectTypeTests.OpenObjects();
             CustomizationSection target = new CustomizationSection();
             DoubleClickAction copy = target.MenuGroup.DoubleClickActions.Clone(source.MenuGroup.DoubleClickActions[0], null);
 

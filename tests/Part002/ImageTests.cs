@@ -11,17 +11,8 @@ namespace Tests.Part002
     /// <summary>
     /// Images named by macros and flyouts, and image parts stored in a package.
     /// </summary>
-    public class ImageTests
+    public class ImageTests : FolderTest
     {
-        private readonly string mDir;
-        private readonly string mFile;
-
-        public ImageTests()
-        {
-            mDir = Path.Combine(Path.GetTempPath(), "p002-images-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(mDir);
-            mFile = Path.Combine(mDir, "part.cuix");
-        }
 
         private static void WriteBitmap(Stream s, int size)
         {
@@ -34,7 +25,7 @@ namespace Tests.Part002
         [Fact]
         public void FindImagesListsMacroAndFlyoutImagesOnce()
         {
-            CustomizationSection cs = new CustomizationSection(PartialMenuTests.DataFile("partial.cui"));
+            CustomizationSection cs = new CustomizationSection(DataFile("partial.cui"));
 
             // resource names are no image paths; the flyout's large image repeats a macro image
             Assert.Equal(new[] { "pline16.bmp", "pline32.bmp", "fly16.bmp" }, cs.FindImages().Cast<string>().ToArray());
@@ -43,22 +34,23 @@ namespace Tests.Part002
         [Fact]
         public void PackagedImagesAreReadBackAndWrittenOnSave()
         {
-            Assert.True(new CustomizationSection(PartialMenuTests.DataFile("partial.cui")).SaveAs(mFile));
+            string file = Path.Combine(Dir, "part.cuix");
+            Assert.True(new CustomizationSection(DataFile("partial.cui")).SaveAs(file));
             using (MenuPackage mp = new MenuPackage())
             {
-                Assert.True(mp.OpenPackageForWrite(mFile));
+                Assert.True(mp.OpenPackageForWrite(file));
                 using (Stream s = mp.GetPartStreamForWrite("pline16.bmp", true))
                 {
                     WriteBitmap(s, 16);
                 }
             }
 
-            CustomizationSection cs = new CustomizationSection(mFile);
+            CustomizationSection cs = new CustomizationSection(file);
             MenuPackage.ImageInfo info = (MenuPackage.ImageInfo)cs.CUI.PackagedImages["pline16.bmp"];
             Assert.Equal("16x16", info.Dimension);
 
             // a new image is written with the next save; the stored one stays
-            string loose = Path.Combine(mDir, "fly16.bmp");
+            string loose = Path.Combine(Dir, "fly16.bmp");
             using (FileStream fs = File.Create(loose))
             {
                 WriteBitmap(fs, 32);
@@ -68,14 +60,14 @@ namespace Tests.Part002
             Assert.True(cs.Save());
             Assert.Equal("32x32", ((MenuPackage.ImageInfo)cs.CUI.PackagedImages["fly16.bmp"]).Dimension);
 
-            CustomizationSection back = new CustomizationSection(mFile);
+            CustomizationSection back = new CustomizationSection(file);
             Assert.Equal(new[] { "fly16.bmp", "pline16.bmp" }, back.CUI.PackagedImages.Keys.Cast<string>().OrderBy(n => n).ToArray());
             Assert.Equal("^C^C_pline;", ((MenuMacro)back.MenuGroup.MacroGroups[0].MenuMacros[0]).macro.Command);
 
             // an image marked for removal leaves the package on save
             back.CUI.LooseImageCache["pline16.bmp"] = new CustWrap.CachedImage("pline16.bmp", (string)null, CustWrap.CachedImage.ActionType.Remove);
             Assert.True(back.Save());
-            Assert.Equal(new[] { "fly16.bmp" }, new CustomizationSection(mFile).CUI.PackagedImages.Keys.Cast<string>().ToArray());
+            Assert.Equal(new[] { "fly16.bmp" }, new CustomizationSection(file).CUI.PackagedImages.Keys.Cast<string>().ToArray());
         }
     }
 }

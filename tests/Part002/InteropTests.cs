@@ -11,23 +11,11 @@ using Xunit;
 
 namespace Tests.Part002
 {
-    public class InteropTests : IDisposable
+    public class InteropTests : FolderTest
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "p002-io-" + Guid.NewGuid().ToString("N"));
-
-        public InteropTests()
-        {
-            Directory.CreateDirectory(dir);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
-        }
-
         private string MakePackage()
         {
-            string file = Path.Combine(dir, "pkg.cuix");
+            string file = Path.Combine(Dir, "pkg.cuix");
             CustomizationSection cs = new CustomizationSection();
             cs.MenuGroupName = "PKG";
             Assert.True(cs.SaveAs(file));
@@ -133,38 +121,21 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void AMissingPackageIsNotOpened()
+        public void AMissingPackageIsNotOpenedAndAMissingPartHasNoDate()
         {
             IAcMenuPackage package = new MenuPackageInterop();
-            Assert.Throws<IOException>(() => package.OpenForRead(Path.Combine(dir, "none.cuix")));
+            Assert.Throws<IOException>(() => package.OpenForRead(Path.Combine(Dir, "none.cuix")));
             Assert.Null(package.GetPackageFileName());
             Assert.Throws<IOException>(() => package.HasPart("MenuGroup.cui"));
             Assert.Null(package.GetPartStreamForRead("MenuGroup.cui"));
-        }
 
-        [Fact]
-        public void APartWithoutDateHasNone()
-        {
-            string file = MakePackage();
-            IAcMenuPackage package = new MenuPackageInterop();
-            package.OpenForRead(file);
+            package.OpenForRead(MakePackage());
             long date;
             Assert.False(package.TryGetPartModifiedDate("Nothing.cui", out date));
             Assert.Equal(0, date);
             Assert.Throws<IOException>(() => package.PartModifiedDate("Nothing.cui"));
             Assert.Null(package.GetPartStreamForWrite("Nothing.cui", false));
             package.Close();
-        }
-
-        [Fact]
-        public void ImageMonikersAreClassified()
-        {
-            IAcMenuPackage package = new MenuPackageInterop();
-            Assert.Equal((ushort)MenuPackage.ImageType.eUnknown, package.GetImageType(""));
-            Assert.Equal((ushort)MenuPackage.ImageType.ePackageLooseFile, package.GetImageType("c:\\m\\acad.cuix\\line.bmp"));
-            Assert.Equal((ushort)MenuPackage.ImageType.eUnknown, package.GetImageType("c:\\m\\acad.cuix"));
-            Assert.Equal((ushort)MenuPackage.ImageType.eFSLooseFile, package.GetImageType("c:\\icons\\line.bmp"));
-            Assert.Equal((ushort)MenuPackage.ImageType.eFSLooseFile, package.GetImageType("line.bmp"));
         }
 
         [Fact]

@@ -7,24 +7,12 @@ using Xunit;
 
 namespace Tests.Part002
 {
-    public class MnuConversionTests : IDisposable
+    public class MnuConversionTests : FolderTest
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "mnu-" + Guid.NewGuid().ToString("N"));
-
-        public MnuConversionTests()
-        {
-            Directory.CreateDirectory(dir);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
-        }
-
         private string Copy(string name)
         {
-            string path = Path.Combine(dir, name);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Part002", "Data", name), path);
+            string path = Path.Combine(Dir, name);
+            File.Copy(DataFile(name), path);
             return path;
         }
 
@@ -90,7 +78,7 @@ namespace Tests.Part002
             CustomizationSection cs = new CustomizationSection(Copy("sample.mnu"));
             CheckSample(cs);
 
-            string cuix = Path.Combine(dir, "converted.cuix");
+            string cuix = Path.Combine(Dir, "converted.cuix");
             Assert.True(cs.SaveAs(cuix));
             CheckSample(new CustomizationSection(cuix));
         }
@@ -106,7 +94,7 @@ namespace Tests.Part002
         [Fact]
         public void SecondMenuGroupEndsConversion()
         {
-            string path = Path.Combine(dir, "twogroups.mnu");
+            string path = Path.Combine(Dir, "twogroups.mnu");
             File.WriteAllLines(path, new[] { "***MENUGROUP=ONE", "***POP1", "**P1", "ID_P1 [&One]", "ID_A [&A]^C^C_a",
                                              "***MENUGROUP=TWO", "***POP2", "**P2", "ID_P2 [&Two]", "ID_B [&B]^C^C_b" });
             CustomizationSection cs = new CustomizationSection(path);

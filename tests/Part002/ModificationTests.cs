@@ -6,33 +6,27 @@ using Xunit;
 
 namespace Tests.Part002
 {
-    public class ModificationTests : IDisposable
+    public class ModificationTests : FolderTest
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "p002-cm-" + Guid.NewGuid().ToString("N"));
-
-        public ModificationTests()
-        {
-            Directory.CreateDirectory(dir);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
-        }
-
         [Fact]
         public void ModificationsAreSavedAndOpenedAgain()
         {
-            string file = Path.Combine(dir, "ACAD.cuid");
+            string file = Path.Combine(Dir, "ACAD.cuid");
             var section = new CustomizationSection();
             var cm = new CustomizationModification(file, section);
             Assert.True(File.Exists(file));
-            cm.MenuGroupName = "ACAD";
+            int raised = 0;
+            cm.Modified += (s, e) => raised++;
+            Assert.False(cm.isModified);
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Remove, "ID_Old")));
+            Assert.True(cm.isModified);
+            Assert.Equal(1, raised);
+            cm.MenuGroupName = "ACAD";
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Add, "ID_New", "ID_MnDraw", "ID_Line")));
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Modify, "ID_Changed")));
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Reserve, "ID_Kept")));
             Assert.True(cm.Save());
+            Assert.False(cm.isModified);
 
             var back = new CustomizationModification(file, section);
             Assert.Equal("ACAD", back.MenuGroupName);
@@ -49,7 +43,7 @@ namespace Tests.Part002
         [Fact]
         public void AnIdIsRefusedTwiceInOneListButNotAcrossLists()
         {
-            var cm = new CustomizationModification(Path.Combine(dir, "x.cuid"), new CustomizationSection());
+            var cm = new CustomizationModification(Path.Combine(Dir, "x.cuid"), new CustomizationSection());
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Remove, "ID_A")));
             Assert.False(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Remove, "ID_A")));
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Modify, "ID_A")));
@@ -60,7 +54,7 @@ namespace Tests.Part002
         [Fact]
         public void DeleteIgnoresCaseAndDefaultsToRemoves()
         {
-            var cm = new CustomizationModification(Path.Combine(dir, "x.cuid"), new CustomizationSection());
+            var cm = new CustomizationModification(Path.Combine(Dir, "x.cuid"), new CustomizationSection());
             cm.AddItem(new ModificationItem(MODIFICATIONACTION.Reserve, "ID_A"));
             cm.AddItem(new ModificationItem(MODIFICATIONACTION.Remove, "ID_B"));
             Assert.False(cm.DeleteItem("ID_A"));
@@ -71,23 +65,9 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void ChangesMarkDirtyAndSaveMarksClean()
-        {
-            var cm = new CustomizationModification(Path.Combine(dir, "x.cuid"), new CustomizationSection());
-            int raised = 0;
-            cm.Modified += (s, e) => raised++;
-            Assert.False(cm.isModified);
-            cm.AddItem(new ModificationItem(MODIFICATIONACTION.Add, "ID_A"));
-            Assert.True(cm.isModified);
-            Assert.Equal(1, raised);
-            cm.Save();
-            Assert.False(cm.isModified);
-        }
-
-        [Fact]
         public void ItemsWithoutActionAreDroppedAndUnknownActionFailsTheOpen()
         {
-            string file = Path.Combine(dir, "x.cuid");
+            string file = Path.Combine(Dir, "x.cuid");
             File.WriteAllText(file,
                 "<CustModification MenuGroupName=\"G\"><Modification><Item>ID_NoAction</Item></Modification>" +
                 "<Modification><Action>Reserve</Action><Item>ID_R</Item></Modification></CustModification>");
@@ -105,7 +85,7 @@ namespace Tests.Part002
         [Fact]
         public void AFileThatCannotBeCreatedFailsWithFileSaveException()
         {
-            Assert.Throws<FileSaveException>(() => new CustomizationModification(Path.Combine(dir, "missing", "x.cuid"), new CustomizationSection()));
+            Assert.Throws<FileSaveException>(() => new CustomizationModification(Path.Combine(Dir, "missing", "x.cuid"), new CustomizationSection()));
         }
     }
 }

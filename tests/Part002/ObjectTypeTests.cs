@@ -5,23 +5,11 @@ using Xunit;
 
 namespace Tests.Part002
 {
-    public class ObjectTypeTests : IDisposable
+    public class ObjectTypeTests : FolderTest
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "p002-ot-" + Guid.NewGuid().ToString("N"));
-
-        public ObjectTypeTests()
+        internal static CustomizationSection OpenObjects()
         {
-            Directory.CreateDirectory(dir);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
-        }
-
-        private static CustomizationSection OpenObjects()
-        {
-            return new CustomizationSection(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Part002", "Data", "objects.cui"));
+            return new CustomizationSection(DataFile("objects.cui"));
         }
 
         private static ObjectPropertyCategory Geometry(ObjectType line)
@@ -43,11 +31,14 @@ namespace Tests.Part002
             Assert.True(circle.PropCollection.Contains("Radius"));
 
             Geometry(line).PropertyList.FindWithName("Angle").state = 0;
-            string saved = Path.Combine(dir, "objects.cuix");
+            line.IsEntityType = false;   // a custom type keeps its mark
+            string saved = Path.Combine(Dir, "objects.cuix");
             Assert.True(cs.SaveAs(saved));
 
             CustomizationSection back = new CustomizationSection(saved);
             ObjectType line2 = back.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine");
+            Assert.False(line2.IsEntityType);
+            Assert.True(back.MenuGroup.RolloverTooltipObjectTypes.FindWithName("AcDbCircle").IsEntityType);
             Assert.True(line2.PropCollection.Contains("Color"));
             Assert.Single(Geometry(line2).PropertyList);
             Assert.Equal("Length", Geometry(line2).PropertyList[0].Name);
@@ -61,7 +52,7 @@ namespace Tests.Part002
             CustomizationSection cs = OpenObjects();
             ObjectType circle = cs.MenuGroup.RolloverTooltipObjectTypes.FindWithName("AcDbCircle");
             circle.PropCollection.FindWithName("Radius").state = 0;
-            string saved = Path.Combine(dir, "objects.cuix");
+            string saved = Path.Combine(Dir, "objects.cuix");
             Assert.True(cs.SaveAs(saved));
 
             CustomizationSection back = new CustomizationSection(saved);
@@ -72,7 +63,7 @@ namespace Tests.Part002
         [Fact]
         public void AnEditInsideACategoryIsSavedInPlace()
         {
-            string saved = Path.Combine(dir, "objects.cuix");
+            string saved = Path.Combine(Dir, "objects.cuix");
             Assert.True(OpenObjects().SaveAs(saved));
             CustomizationSection cs = new CustomizationSection(saved);
             Geometry(cs.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine")).PropertyList.FindWithName("Angle").state = 0;
@@ -91,7 +82,7 @@ namespace Tests.Part002
             Assert.Equal("{11111111-2222-3333-4444-555555555555}", door.GUID);
             Assert.True(door.PropCollection.Contains("Width"));
 
-            string saved = Path.Combine(dir, "objects.cuix");
+            string saved = Path.Combine(Dir, "objects.cuix");
             Assert.True(cs.SaveAs(saved));
             CustomizationSection back = new CustomizationSection(saved);
             ObjectType block2 = back.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbBlockReference");
@@ -102,23 +93,15 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void ACustomTypeKeepsItsMark()
+        public void CheckedStatesAreZeroOrOneAndACategoryFollowsItsChildren()
         {
             CustomizationSection cs = OpenObjects();
-            cs.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine").IsEntityType = false;
-            string saved = Path.Combine(dir, "objects.cuix");
-            Assert.True(cs.SaveAs(saved));
+            ObjectType line = cs.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine");
+            ObjectPropertyBase color = line.PropCollection.FindWithName("Color");
+            Assert.Throws<ArgumentOutOfRangeException>(() => color.state = 2);
+            Assert.Equal(1, color.state);
 
-            CustomizationSection back = new CustomizationSection(saved);
-            Assert.False(back.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine").IsEntityType);
-            Assert.True(back.MenuGroup.RolloverTooltipObjectTypes.FindWithName("AcDbCircle").IsEntityType);
-        }
-
-        [Fact]
-        public void CategoryStateIsIndeterminateWhenChildrenDifferAndSetsAllChildren()
-        {
-            CustomizationSection cs = OpenObjects();
-            ObjectPropertyCategory geometry = Geometry(cs.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine"));
+            ObjectPropertyCategory geometry = Geometry(line);
             geometry.PropertyList.FindWithName("Angle").state = 0;
             Assert.Equal((int)CheckState.CheckedStateIndet, geometry.state);
 
@@ -140,15 +123,6 @@ namespace Tests.Part002
             block.state = 0;
             Assert.Equal(0, window.state);
             Assert.Equal(0, block.state);
-        }
-
-        [Fact]
-        public void StateOutsideZeroAndOneIsRefused()
-        {
-            CustomizationSection cs = OpenObjects();
-            ObjectPropertyBase color = cs.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbLine").PropCollection.FindWithName("Color");
-            Assert.Throws<ArgumentOutOfRangeException>(() => color.state = 2);
-            Assert.Equal(1, color.state);
         }
 
         [Fact]

@@ -10,26 +10,14 @@ namespace Tests.Part002
   /// <summary>
   /// Opening .cuix and .cui files, saving them, and direct part access through MenuPackage.
   /// </summary>
-  public class OpenSaveTests : IDisposable
+  public class OpenSaveTests : FolderTest
   {
-    private static readonly string SampleCui = Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "Part002", "Data", "sample.cui" );
-
-    private readonly string _dir = Path.Combine( Path.GetTempPath(), "opensave-" + Guid.NewGuid().ToString( "N" ) );
-
-    public OpenSaveTests()
-    {
-      Directory.CreateDirectory( _dir );
-    }
-
-    public void Dispose()
-    {
-      Directory.Delete( _dir, true );
-    }
+    private static readonly string SampleCui = DataFile( "sample.cui" );
 
     /// <summary>The sample .cui saved by the library as a package in the test's folder.</summary>
     private string MakeCuix()
     {
-      string cuix = Path.Combine( _dir, "sample.cuix" );
+      string cuix = Path.Combine( Dir, "sample.cuix" );
       Assert.True( new CustomizationSection( SampleCui ).SaveAs( cuix ) );
       return cuix;
     }
@@ -79,28 +67,20 @@ namespace Tests.Part002
     [Fact]
     public void OpenCuix_ReturnsContent()
     {
-      CustomizationSection cs = new CustomizationSection( MakeCuix() );
+      string cuix = MakeCuix();
+      CustomizationSection cs = new CustomizationSection( cuix );
 
       AssertSampleContent( cs );
       Assert.Equal( "QAT_WS_Main", cs.MenuGroup.QuickAccessToolbars.Cast<QuickAccessToolbar>().Single().ElementID );
       Assert.False( cs.ReadOnly );
       Assert.False( cs.IsModified );
-    }
 
-    [Fact]
-    public void OpenCuix_ReadOnly()
-    {
-      CustomizationSection cs = new CustomizationSection( MakeCuix(), true );
-
+      cs = new CustomizationSection( cuix, true );
       Assert.True( cs.ReadOnly );
       Assert.NotNull( cs.FindMenuMacro( "ID_U" ) );
-    }
 
-    [Fact]
-    public void OpenCuix_PartsToLoad_ReadsOnlyThoseParts()
-    {
-      CustomizationSection cs = new CustomizationSection( MakeCuix(), new[] { MenuPackage.Header, "MenuGroup.cui", "ToolbarRoot.cui" } );
-
+      // partsToLoad reads only those parts
+      cs = new CustomizationSection( cuix, new[] { MenuPackage.Header, "MenuGroup.cui", "ToolbarRoot.cui" } );
       Assert.Equal( "SAMPLE", cs.MenuGroupName );
       Assert.NotNull( cs.FindMenuMacro( "ID_Circle" ) );
       Assert.Single( cs.MenuGroup.Toolbars );
@@ -109,25 +89,21 @@ namespace Tests.Part002
     }
 
     [Fact]
-    public void Open_MissingFile_ThrowsFileNotFound()
+    public void Open_MissingOrUnreadableFile_Fails()
     {
-      Assert.Throws<FileNotFoundException>( () => new CustomizationSection( Path.Combine( _dir, "missing.cuix" ) ) );
-    }
+      Assert.Throws<FileNotFoundException>( () => new CustomizationSection( Path.Combine( Dir, "missing.cuix" ) ) );
 
-    [Fact]
-    public void OpenCuix_NotAPackage_ThrowsFileOpenException()
-    {
-      string bad = Path.Combine( _dir, "bad.cuix" );
+      string bad = Path.Combine( Dir, "bad.cuix" );
       File.WriteAllText( bad, "not a zip package" );
-
       FileOpenException e = Assert.Throws<FileOpenException>( () => new CustomizationSection( bad ) );
       Assert.IsType<UnauthorizedAccessException>( e.InnerException );
     }
 
     [Fact]
-    public void Save_WritesPackageAndClearsModified()
+    public void Save_WritesPackageClearsModifiedAndKeepsBackupWhenAsked()
     {
       string cuix = MakeCuix();
+      string backup = Path.ChangeExtension( cuix, CustomizationSection.EXTENSION_BACKUP );
       CustomizationSection cs = new CustomizationSection( cuix );
       cs.FindMenuMacro( "ID_Circle" ).macro.Command = "^C^C_circle;2P";
       Assert.True( cs.IsModified );
@@ -135,20 +111,12 @@ namespace Tests.Part002
       Assert.True( cs.Save() );
 
       Assert.False( cs.IsModified );
-      Assert.False( File.Exists( Path.ChangeExtension( cuix, CustomizationSection.EXTENSION_BACKUP ) ) );
+      Assert.False( File.Exists( backup ) );
       Assert.Equal( "^C^C_circle;2P", new CustomizationSection( cuix ).FindMenuMacro( "ID_Circle" ).macro.Command );
-    }
 
-    [Fact]
-    public void SaveWithBackup_KeepsPreviousPackage()
-    {
-      string cuix = MakeCuix();
-      CustomizationSection cs = new CustomizationSection( cuix );
       cs.FindMenuMacro( "ID_Circle" ).macro.Name = "Circle 2P";
-
       Assert.True( cs.Save( true ) );
 
-      string backup = Path.Combine( _dir, "sample.bak.cuix" );
       Assert.Equal( "Circle", new CustomizationSection( backup ).FindMenuMacro( "ID_Circle" ).macro.Name );
       Assert.Equal( "Circle 2P", new CustomizationSection( cuix ).FindMenuMacro( "ID_Circle" ).macro.Name );
     }
@@ -157,7 +125,7 @@ namespace Tests.Part002
     public void SaveAs_WritesPackageUnderNewName()
     {
       CustomizationSection cs = new CustomizationSection( SampleCui );
-      string copy = Path.Combine( _dir, "copy.cui" );
+      string copy = Path.Combine( Dir, "copy.cui" );
 
       Assert.True( cs.SaveAs( copy ) );
 
@@ -169,7 +137,7 @@ namespace Tests.Part002
     }
 
     [Fact]
-    public void MenuPackage_ReadsParts()
+    public void MenuPackage_ReadsPartsAndRefusesANonPackage()
     {
       string cuix = MakeCuix();
       using ( MenuPackage mp = new MenuPackage() )
@@ -187,12 +155,8 @@ namespace Tests.Part002
         Assert.InRange( modified, DateTime.Now.AddMinutes( -5 ), DateTime.Now.AddMinutes( 1 ) );
         Assert.False( mp.TryGetPartModifiedDate( "Missing.cui", out modified ) );
       }
-    }
 
-    [Fact]
-    public void MenuPackage_NotAPackage_DoesNotOpen()
-    {
-      string bad = Path.Combine( _dir, "bad.cuix" );
+      string bad = Path.Combine( Dir, "bad.cuix" );
       File.WriteAllText( bad, "not a zip package" );
       using ( MenuPackage mp = new MenuPackage() )
       {

@@ -10,25 +10,17 @@ namespace Tests.Part002
     /// Partial customization files: a second package with another menu group attached to the
     /// primary file, its items merged into and taken out of the workspaces.
     /// </summary>
-    public class PartialMenuTests
+    public class PartialMenuTests : FolderTest
     {
-        private readonly string mDir;
         private readonly string mMainFile;
         private readonly string mPartFile;
 
         public PartialMenuTests()
         {
-            mDir = Path.Combine(Path.GetTempPath(), "p002-partial-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(mDir);
-            mMainFile = Path.Combine(mDir, "main.cuix");
-            mPartFile = Path.Combine(mDir, "part.cuix");
+            mMainFile = Path.Combine(Dir, "main.cuix");
+            mPartFile = Path.Combine(Dir, "part.cuix");
             Assert.True(new CustomizationSection(DataFile("sample.cui")).SaveAs(mMainFile));
             Assert.True(new CustomizationSection(DataFile("partial.cui")).SaveAs(mPartFile));
-        }
-
-        internal static string DataFile(string name)
-        {
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Part002", "Data", name);
         }
 
         private static Workspace MainWorkspace(CustomizationSection cs)
@@ -81,7 +73,7 @@ namespace Tests.Part002
             CustomizationSection reopened = new CustomizationSection(mMainFile);
             Assert.True(reopened.PartialCuiFiles.Contains(mPartFile));
 
-            string renamed = Path.Combine(mDir, "renamed.cuix");
+            string renamed = Path.Combine(Dir, "renamed.cuix");
             Assert.True(reopened.ReplacePartialMenuName(renamed, mPartFile));
             Assert.False(reopened.PartialCuiFiles.Contains(mPartFile));
             Assert.True(reopened.PartialCuiFiles.Contains(renamed));
@@ -92,17 +84,17 @@ namespace Tests.Part002
         public void AddPartialMenuRefusesSameGroupPrimaryFileOtherExtensionAndRepeats()
         {
             CustomizationSection main = new CustomizationSection(mMainFile);
-            string sameGroup = Path.Combine(mDir, "samegroup.cuix");
+            string sameGroup = Path.Combine(Dir, "samegroup.cuix");
             File.Copy(mMainFile, sameGroup);
 
             Assert.False(main.AddPartialMenu(sameGroup));
             Assert.False(main.AddPartialMenu(mMainFile));
             Assert.False(main.AddPartialMenu(DataFile("partial.cui")));
-            Assert.False(main.AddPartialMenu(Path.Combine(mDir, "missing.cuix")));
+            Assert.False(main.AddPartialMenu(Path.Combine(Dir, "missing.cuix")));
             Assert.Empty(main.getPartialCUIs());
             Assert.Empty(main.PartialCuiFiles);
 
-            Assert.True(main.AddPartialMenu(Path.Combine(mDir, "part")));
+            Assert.True(main.AddPartialMenu(Path.Combine(Dir, "part")));
             Assert.False(main.AddPartialMenu(mPartFile));
             Assert.Single(main.getPartialCUIs());
         }

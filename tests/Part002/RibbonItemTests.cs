@@ -10,7 +10,7 @@ namespace Tests.Part002
     /// The items of a ribbon panel, each read as the writer writes it, and the legacy Ribbon
     /// element converted to panels, tabs and workspace tabs.
     /// </summary>
-    public class RibbonItemTests
+    public class RibbonItemTests : FolderTest
     {
         private static void CheckItems(RibbonRoot root)
         {
@@ -40,21 +40,19 @@ namespace Tests.Part002
         [Fact]
         public void PanelItemsAreReadAndWrittenAgain()
         {
-            CustomizationSection cs = new CustomizationSection(PartialMenuTests.DataFile("ribbonitems.cui"));
+            CustomizationSection cs = new CustomizationSection(DataFile("ribbonitems.cui"));
             CheckItems(cs.MenuGroup.RibbonRoot);
 
             // workspace panels are written through WPF types that Mono lacks
             cs.getWorkspace("Main").WorkspaceRibbonRoot.WorkspaceTabs.Clear();
-            string dir = Path.Combine(Path.GetTempPath(), "p002-ribbonitems-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Assert.True(cs.SaveAs(Path.Combine(dir, "items.cuix")));
-            CheckItems(new CustomizationSection(Path.Combine(dir, "items.cuix")).MenuGroup.RibbonRoot);
+            Assert.True(cs.SaveAs(Path.Combine(Dir, "items.cuix")));
+            CheckItems(new CustomizationSection(Path.Combine(Dir, "items.cuix")).MenuGroup.RibbonRoot);
         }
 
         [Fact]
         public void LegacyRibbonBecomesPanelsTabsAndWorkspaceTabs()
         {
-            CustomizationSection cs = new CustomizationSection(PartialMenuTests.DataFile("ribbonitems.cui"));
+            CustomizationSection cs = new CustomizationSection(DataFile("ribbonitems.cui"));
             RibbonRoot root = cs.MenuGroup.RibbonRoot;
 
             // the legacy panel gets a new id and a panel break after its rows

@@ -10,20 +10,12 @@ namespace Tests.Part002
     /// Ribbon tabs and panels in the RibbonRoot part, workspace tabs added, merged and removed
     /// after each tab's workspace behaviour, the id helpers and the quick access toolbar data.
     /// </summary>
-    public class RibbonTests
+    public class RibbonTests : FolderTest
     {
-        private readonly string mDir;
-
-        public RibbonTests()
-        {
-            mDir = Path.Combine(Path.GetTempPath(), "p002-ribbon-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(mDir);
-        }
-
         private CustomizationSection OpenPackage(string dataFile, string packageName)
         {
-            string file = Path.Combine(mDir, packageName);
-            Assert.True(new CustomizationSection(PartialMenuTests.DataFile(dataFile)).SaveAs(file));
+            string file = Path.Combine(Dir, packageName);
+            Assert.True(new CustomizationSection(DataFile(dataFile)).SaveAs(file));
             return new CustomizationSection(file);
         }
 
@@ -106,7 +98,7 @@ namespace Tests.Part002
         }
 
         [Fact]
-        public void RibbonUtilSplitsAndFormatsQualifiedIds()
+        public void RibbonUtilSplitsAndFormatsQualifiedIdsAndComparesAliasesWithoutCase()
         {
             Assert.Equal("ACAD.Home", RibbonUtil.FormatId("ACAD", "Home"));
             Assert.Equal("Home", RibbonUtil.FormatId(null, "Home"));
@@ -116,11 +108,7 @@ namespace Tests.Part002
             Assert.False(RibbonUtil.HasMenuGroup(".Home"));
             Assert.True(RibbonUtil.HasMenuGroup("ACAD.Home"));
             Assert.Null(RibbonUtil.ExtractId(null));
-        }
 
-        [Fact]
-        public void RibbonUtilComparesAliasesWithoutCase()
-        {
             RibbonTabSource a = new RibbonTabSource(new CustomizationSection().MenuGroup.RibbonRoot);
             RibbonTabSource b = new RibbonTabSource(new CustomizationSection().MenuGroup.RibbonRoot);
             Assert.False(RibbonUtil.IsEqual(a.Aliases, b.Aliases));

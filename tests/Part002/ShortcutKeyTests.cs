@@ -12,16 +12,14 @@ namespace Tests.Part002
     /// from the user32 stand-in (a US layout); the modifier names are the resource keys, since no
     /// resource assembly is present outside the host.
     /// </summary>
-    public class ShortcutKeyTests
+    public class ShortcutKeyTests : FolderTest
     {
         private readonly string mFile;
 
         public ShortcutKeyTests()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "p002-keys-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            mFile = Path.Combine(dir, "part.cuix");
-            Assert.True(new CustomizationSection(PartialMenuTests.DataFile("partial.cui")).SaveAs(mFile));
+            mFile = Path.Combine(Dir, "part.cuix");
+            Assert.True(new CustomizationSection(DataFile("partial.cui")).SaveAs(mFile));
         }
 
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>Workspace entries, workspace rename/delete, and the refresh of a workspace from the host's layout.</summary>
-    public class WorkspaceTests
+    public class WorkspaceTests : FolderTest
     {
         [Fact]
         public void CreateAndFindWorkspaceEntriesOncePerMenuAndToolbar()
@@ -98,65 +98,56 @@ namespace Tests.Part002
         [Fact]
         public void RefreshFromTheHostLayoutReplacesTheWorkspaceAndSaves()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "p002ws-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            try
-            {
-                string file = Path.Combine(dir, "ws.cuix");
-                CustomizationSection cs = EditTests.NewSection("WSG");
-                PopMenu pop = cs.CreatePopMenu(true), other = cs.CreatePopMenu(true);
-                Toolbar tb = new Toolbar("Draw", cs.MenuGroup);
-                Workspace ws = new Workspace(cs, "Main");
-                cs.CreateWSPop(ws, other, "WSG");
-                Assert.True(cs.SaveAs(file));
+            string file = Path.Combine(Dir, "ws.cuix");
+            CustomizationSection cs = EditTests.NewSection("WSG");
+            PopMenu pop = cs.CreatePopMenu(true), other = cs.CreatePopMenu(true);
+            Toolbar tb = new Toolbar("Draw", cs.MenuGroup);
+            Workspace ws = new Workspace(cs, "Main");
+            cs.CreateWSPop(ws, other, "WSG");
+            Assert.True(cs.SaveAs(file));
 
-                Assert.Null(cs.UpdateWSPop(null, "WSG", pop.ElementID, 1));   // no workspace being refreshed
-                Assert.False(cs.UpdateWorkspaceComplete());
+            Assert.Null(cs.UpdateWSPop(null, "WSG", pop.ElementID, 1));   // no workspace being refreshed
+            Assert.False(cs.UpdateWorkspaceComplete());
 
-                Assert.True(cs.startWorkspaceConfigRoot());
-                cs.UpdateWorkspaceConfig("Main", true, false);
-                Workspace refreshed = cs.UpdateWorkspace("MAIN", null, "off", "on", "ignore", "Layout", "AllOn", "off", "on", "go.scr");
-                WorkspacePopMenu wsPop = cs.UpdateWSPop(null, "WSG", pop.ElementID, 1);
-                WorkspaceToolbar wsTb = cs.UpdateWSToolbar(null, "WSG", tb.ElementID, 0, (int)ToolbarOrient.left, 5, 6, 2, 1, 3);
-                WorkspaceDockableWindow esw = cs.UpdateESW("Properties", null, 1, "docked", "yes", "off", "no", 2045, "left",
-                    1, 2, 300, 400, 0, 0, 250, 600, null, "PropWin", "PROPERTIES", 1);
+            Assert.True(cs.startWorkspaceConfigRoot());
+            cs.UpdateWorkspaceConfig("Main", true, false);
+            Workspace refreshed = cs.UpdateWorkspace("MAIN", null, "off", "on", "ignore", "Layout", "AllOn", "off", "on", "go.scr");
+            WorkspacePopMenu wsPop = cs.UpdateWSPop(null, "WSG", pop.ElementID, 1);
+            WorkspaceToolbar wsTb = cs.UpdateWSToolbar(null, "WSG", tb.ElementID, 0, (int)ToolbarOrient.left, 5, 6, 2, 1, 3);
+            WorkspaceDockableWindow esw = cs.UpdateESW("Properties", null, 1, "docked", "yes", "off", "no", 2045, "left",
+                1, 2, 300, 400, 0, 0, 250, 600, null, "PropWin", "PROPERTIES", 1);
 
-                Assert.Same(ws, refreshed);
-                Assert.Equal("MAIN", ws.Name);
-                Assert.Equal(OnOffIgnoreToggle.off, ws.ScrollBars);
-                Assert.Equal(ModelLayoutIgnoreToggle.Layout, ws.StartOn);
-                Assert.Equal(MenuBarToggle.on, ws.MenuBar);
-                Assert.Equal(new[] { wsPop }, ws.WorkspacePopMenus.Cast<WorkspacePopMenu>());   // the old entry is gone
-                Assert.Equal(ToolbarOrient.left, wsTb.ToolbarOrient);
-                Assert.Equal(45, esw.TransparencyAmount);
-                Assert.Equal(DockableWindowOrient.left, esw.Orientation);
-                Assert.Same(esw, cs.UpdateESW("Props", null, 0, null, null, null, null, 0, "right", 0, 0, 0, 0, 0, 0, 250, 600, null, "PropWin", null, 0));
-                Assert.Equal("Props", esw.Name);
-                Assert.True(cs.UpdateWorkspaceComplete());
-                cs.UpdateWorkspaceConfig("Main", false, true);
-                Workspace fresh = cs.UpdateWorkspace("Fresh", "WS_FRESH", null, null, null, null, null, null, null, null);
-                Assert.Equal(new[] { "MAIN", "Fresh" }, cs.Workspaces.Cast<Workspace>().Select(w => w.Name));
-                Assert.Equal("WS_FRESH", fresh.ElementID);
-                Assert.Equal(new[] { "Main" }, ConfigNames(cs));
-                Assert.False(((WorkspaceConfig)cs.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs[0]).Display);
-                Assert.True(cs.UpdateWorkspaceComplete());
+            Assert.Same(ws, refreshed);
+            Assert.Equal("MAIN", ws.Name);
+            Assert.Equal(OnOffIgnoreToggle.off, ws.ScrollBars);
+            Assert.Equal(ModelLayoutIgnoreToggle.Layout, ws.StartOn);
+            Assert.Equal(MenuBarToggle.on, ws.MenuBar);
+            Assert.Equal(new[] { wsPop }, ws.WorkspacePopMenus.Cast<WorkspacePopMenu>());   // the old entry is gone
+            Assert.Equal(ToolbarOrient.left, wsTb.ToolbarOrient);
+            Assert.Equal(45, esw.TransparencyAmount);
+            Assert.Equal(DockableWindowOrient.left, esw.Orientation);
+            Assert.Same(esw, cs.UpdateESW("Props", null, 0, null, null, null, null, 0, "right", 0, 0, 0, 0, 0, 0, 250, 600, null, "PropWin", null, 0));
+            Assert.Equal("Props", esw.Name);
+            Assert.True(cs.UpdateWorkspaceComplete());
+            cs.UpdateWorkspaceConfig("Main", false, true);
+            Workspace fresh = cs.UpdateWorkspace("Fresh", "WS_FRESH", null, null, null, null, null, null, null, null);
+            Assert.Equal(new[] { "MAIN", "Fresh" }, cs.Workspaces.Cast<Workspace>().Select(w => w.Name));
+            Assert.Equal("WS_FRESH", fresh.ElementID);
+            Assert.Equal(new[] { "Main" }, ConfigNames(cs));
+            Assert.False(((WorkspaceConfig)cs.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs[0]).Display);
+            Assert.True(cs.UpdateWorkspaceComplete());
 
-                CustomizationSection reopened = new CustomizationSection(file);
-                Workspace back = reopened.getWorkspace("MAIN");
-                Assert.Equal("go.scr", back.Script);
-                Assert.Equal(new[] { pop.ElementID }, back.WorkspacePopMenus.Cast<WorkspacePopMenu>().Select(p => p.PopMenuID));
-                WorkspaceToolbar backTb = back.WorkspaceToolbars.Cast<WorkspaceToolbar>().Single();
-                Assert.Equal(new[] { 0, 5, 6, 2, 3 }, new[] { backTb.Display, backTb.XCoordinate, backTb.YCoordinate, backTb.Rows, backTb.DockColumn });
-                WorkspaceDockableWindow backEsw = back.DockableWindows.Cast<WorkspaceDockableWindow>().Single();
-                Assert.Equal("Props", backEsw.Name);
-                Assert.Equal(DockableWindowOrient.right, backEsw.Orientation);
-                Assert.NotNull(reopened.getWorkspace("Fresh"));
-                Assert.Equal(250, backEsw.DockWidth);
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-            }
+            CustomizationSection reopened = new CustomizationSection(file);
+            Workspace back = reopened.getWorkspace("MAIN");
+            Assert.Equal("go.scr", back.Script);
+            Assert.Equal(new[] { pop.ElementID }, back.WorkspacePopMenus.Cast<WorkspacePopMenu>().Select(p => p.PopMenuID));
+            WorkspaceToolbar backTb = back.WorkspaceToolbars.Cast<WorkspaceToolbar>().Single();
+            Assert.Equal(new[] { 0, 5, 6, 2, 3 }, new[] { backTb.Display, backTb.XCoordinate, backTb.YCoordinate, backTb.Rows, backTb.DockColumn });
+            WorkspaceDockableWindow backEsw = back.DockableWindows.Cast<WorkspaceDockableWindow>().Single();
+            Assert.Equal("Props", backEsw.Name);
+            Assert.Equal(DockableWindowOrient.right, backEsw.Orientation);
+            Assert.NotNull(reopened.getWorkspace("Fresh"));
+            Assert.Equal(250, backEsw.DockWidth);
         }
     }
 }
