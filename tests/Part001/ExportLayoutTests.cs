@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Autodesk.AutoCAD.ExportLayoutUI;
 using Autodesk.AutoCAD.Runtime;
 using Xunit;
-using Acad = Autodesk.AutoCAD.ApplicationServices.Application;
+using Host = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace Tests.Part001
 {
@@ -31,11 +31,11 @@ namespace Tests.Part001
             _drawing = Path.Combine(_dir, "plan.dwg");
             File.WriteAllLines(_drawing, new[] { "Model|AcDbLine|0,0 to 100,50", "Sheet A|AcDbText|Title", "Sheet A|AcDbCircle|radius 5", "Sheet B|AcDbText|Other" });
 
-            Acad.Input = () => _input.Count > 0 ? _input.Dequeue() : null;
-            Acad.Output = _output;
+            Host.Input = () => _input.Count > 0 ? _input.Dequeue() : null;
+            Host.Output = _output;
             foreach (string[] variable in new[] { new[] { "BLOCKEDITOR", "0" }, new[] { "REFEDITNAME", "" }, new[] { "VPMAXIMIZEDSTATE", "0" }, new[] { "SDI", "0" }, new[] { "FILEDIA", "0" } })
-                Acad.SetSystemVariable(variable[0], variable[1]);
-            Acad.DocumentManager.Open(_drawing, false);
+                Host.SetSystemVariable(variable[0], variable[1]);
+            Host.DocumentManager.Open(_drawing, false);
         }
 
         public void Dispose()
@@ -91,7 +91,7 @@ namespace Tests.Part001
 
             Assert.Contains("Exported File... <" + Path.Combine(_dir, "plan_Sheet A") + ">: ", _output.ToString());
             Assert.Equal(new[] { "Extmin|0,0,0", "Extmax|10,8,0", "Model|AcDbText|Title", "Model|AcDbCircle|radius 5" }, File.ReadAllLines(Out("out.dwg")));
-            Assert.Equal(_drawing, Acad.DocumentManager.MdiActiveDocument.Name);
+            Assert.Equal(_drawing, Host.DocumentManager.MdiActiveDocument.Name);
         }
 
         [Theory]
@@ -100,14 +100,14 @@ namespace Tests.Part001
         [InlineData(1, "1", false)]
         public void ExportLayout_FileCreatedDialogOpensNewFileWhenChosen(int sdi, string choice, bool opened)
         {
-            Acad.SetSystemVariable("FILEDIA", 1);
-            Acad.SetSystemVariable("SDI", sdi);
+            Host.SetSystemVariable("FILEDIA", 1);
+            Host.SetSystemVariable("SDI", sdi);
 
             RunExportLayout("out.dwg", choice);
 
             Assert.Contains("The layout was exported as " + Out("out.dwg") + ".", _output.ToString());
             Assert.True(File.Exists(Out("out.dwg")));
-            Assert.Equal(opened ? Out("out.dwg") : _drawing, Acad.DocumentManager.MdiActiveDocument.Name);
+            Assert.Equal(opened ? Out("out.dwg") : _drawing, Host.DocumentManager.MdiActiveDocument.Name);
         }
 
         [Theory]
@@ -117,7 +117,7 @@ namespace Tests.Part001
         [InlineData("VPMAXIMIZEDSTATE", "1", "Unable to export. A viewport is maximized")]
         public void ReadinessCheck_StopsWithItsMessage(string variable, string value, string message)
         {
-            Acad.SetSystemVariable(variable, value);
+            Host.SetSystemVariable(variable, value);
 
             RunExportLayout("out.dwg");
 
@@ -133,8 +133,8 @@ namespace Tests.Part001
         public void UnsupportedObjects_ExportGoesOnAtCommandLineElseAsDialogAnswers(int filedia, string answer, bool exported)
         {
             File.AppendAllText(_drawing, "Model|AecDbWall|wall 1\n");
-            Acad.DocumentManager.Open(_drawing, false);
-            Acad.SetSystemVariable("FILEDIA", filedia);
+            Host.DocumentManager.Open(_drawing, false);
+            Host.SetSystemVariable("FILEDIA", filedia);
 
             if (answer == null)
                 RunExportLayout("out.dwg");
@@ -156,8 +156,8 @@ namespace Tests.Part001
             {
                 name = "other.dwg";
                 File.WriteAllText(Out(name), "Model|AcDbLine|0,0 to 1,1\n");
-                Acad.DocumentManager.Open(Out(name), false);
-                Acad.DocumentManager.Open(_drawing, false);
+                Host.DocumentManager.Open(Out(name), false);
+                Host.DocumentManager.Open(_drawing, false);
             }
             else if (kind == "read-only")
             {

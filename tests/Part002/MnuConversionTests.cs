@@ -55,7 +55,7 @@ namespace Tests.Part002
             ImageMenu image = g.ImageMenus.Cast<ImageMenu>().Single();
             Assert.Equal("Select Polygon", image.DialogTitle);
             ImageMenuItem quad = image.ImageMenuItems.Cast<ImageMenuItem>().First();
-            Assert.Equal("acad", quad.SlideLibrary);
+            Assert.Equal("slides", quad.SlideLibrary);
             Assert.Equal("pm-quad", quad.SlideName);
 
             ScreenMenu[] screens = g.ScreenMenus.Cast<ScreenMenu>().ToArray();

@@ -11,7 +11,7 @@ namespace Tests.Part002
         [Fact]
         public void ModificationsAreSavedAndOpenedAgain()
         {
-            string file = Path.Combine(Dir, "ACAD.cuid");
+            string file = Path.Combine(Dir, "MAIN.cuid");
             var section = new CustomizationSection();
             var cm = new CustomizationModification(file, section);
             Assert.True(File.Exists(file));
@@ -21,7 +21,7 @@ namespace Tests.Part002
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Remove, "ID_Old")));
             Assert.True(cm.isModified);
             Assert.Equal(1, raised);
-            cm.MenuGroupName = "ACAD";
+            cm.MenuGroupName = "MAIN";
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Add, "ID_New", "ID_MnDraw", "ID_Line")));
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Modify, "ID_Changed")));
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Reserve, "ID_Kept")));
@@ -29,7 +29,7 @@ namespace Tests.Part002
             Assert.False(cm.isModified);
 
             var back = new CustomizationModification(file, section);
-            Assert.Equal("ACAD", back.MenuGroupName);
+            Assert.Equal("MAIN", back.MenuGroupName);
             Assert.Equal("ID_Old", Assert.Single(back.Removes.Cast<ModificationItem>()).ElementID);
             ModificationItem add = Assert.Single(back.Adds.Cast<ModificationItem>());
             Assert.Equal(MODIFICATIONACTION.Add, add.ModAction);

@@ -171,8 +171,8 @@ namespace Tests.Part002
     {
       Assert.Equal( MenuPackage.ImageType.eUnknown, MenuPackage.GetImageType( "" ) );
       Assert.Equal( MenuPackage.ImageType.eResourceImage, MenuPackage.GetImageType( "RCDATA_16_LINE" ) );
-      Assert.Equal( MenuPackage.ImageType.ePackageLooseFile, MenuPackage.GetImageType( "C:\\menus\\acad.cuix\\line.bmp" ) );
-      Assert.Equal( MenuPackage.ImageType.eUnknown, MenuPackage.GetImageType( "C:\\menus\\acad.cuix" ) );
+      Assert.Equal( MenuPackage.ImageType.ePackageLooseFile, MenuPackage.GetImageType( "C:\\menus\\menus.cuix\\line.bmp" ) );
+      Assert.Equal( MenuPackage.ImageType.eUnknown, MenuPackage.GetImageType( "C:\\menus\\menus.cuix" ) );
       Assert.Equal( MenuPackage.ImageType.eFSLooseFile, MenuPackage.GetImageType( "C:\\icons\\line.bmp" ) );
       Assert.Equal( MenuPackage.ImageType.eFSLooseFile, MenuPackage.GetImageType( "line.bmp" ) );
     }

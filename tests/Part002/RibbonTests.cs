@@ -100,13 +100,13 @@ namespace Tests.Part002
         [Fact]
         public void RibbonUtilSplitsAndFormatsQualifiedIdsAndComparesAliasesWithoutCase()
         {
-            Assert.Equal("ACAD.Home", RibbonUtil.FormatId("ACAD", "Home"));
+            Assert.Equal("MAIN.Home", RibbonUtil.FormatId("MAIN", "Home"));
             Assert.Equal("Home", RibbonUtil.FormatId(null, "Home"));
-            Assert.Equal("ACAD", RibbonUtil.ExtractMenuGroupName("ACAD.Home.Draw"));
-            Assert.Equal("Home.Draw", RibbonUtil.ExtractId("ACAD.Home.Draw"));
+            Assert.Equal("MAIN", RibbonUtil.ExtractMenuGroupName("MAIN.Home.Draw"));
+            Assert.Equal("Home.Draw", RibbonUtil.ExtractId("MAIN.Home.Draw"));
             Assert.Equal(".Home", RibbonUtil.ExtractId(".Home"));
             Assert.False(RibbonUtil.HasMenuGroup(".Home"));
-            Assert.True(RibbonUtil.HasMenuGroup("ACAD.Home"));
+            Assert.True(RibbonUtil.HasMenuGroup("MAIN.Home"));
             Assert.Null(RibbonUtil.ExtractId(null));
 
             RibbonTabSource a = new RibbonTabSource(new CustomizationSection().MenuGroup.RibbonRoot);
