@@ -273,6 +273,17 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         #region Customization API technique
+        /// <summary>
+        /// Changes are recorded on the workspace.
+        /// </summary>
+        public override void SetIsModified()
+        {
+            if (Parent != null)
+            {
+                Parent.SetIsModified();
+            }
+        }
+
         /// <exclude />
         internal void Clear()
         {

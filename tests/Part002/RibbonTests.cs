@@ -98,6 +98,24 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void WorkspaceTabsAddedOrRemovedAreSaved()
+        {
+            CustomizationSection cs = OpenPackage("sample.cui", "main.cuix");
+            RibbonTabSource home = new RibbonTabSource(cs.MenuGroup.RibbonRoot);
+            home.ElementID = "ID_Home";
+            cs.MenuGroup.RibbonRoot.RibbonTabSources.Add(home);
+            WSRibbonTabSourceReference wsHome = cs.CreateWSTab(cs.getWorkspace("Main"), home, "SAMPLE", null);
+            Assert.True(cs.Save());
+            CustomizationSection back = new CustomizationSection(cs.CUIFileName);
+            Assert.NotNull(back.getWorkspace("Main").WorkspaceRibbonRoot.FindTabReference("SAMPLE", "ID_Home"));
+
+            cs.RemoveWSTab(cs.getWorkspace("Main"), wsHome);
+            Assert.True(cs.Save());
+            back = new CustomizationSection(cs.CUIFileName);
+            Assert.Empty(back.getWorkspace("Main").WorkspaceRibbonRoot.WorkspaceTabs);
+        }
+
+        [Fact]
         public void RibbonUtilSplitsAndFormatsQualifiedIdsAndComparesAliasesWithoutCase()
         {
             Assert.Equal("MAIN.Home", RibbonUtil.FormatId("MAIN", "Home"));
