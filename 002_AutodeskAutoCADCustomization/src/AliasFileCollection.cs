@@ -253,10 +253,12 @@ namespace Autodesk.AutoCAD.Customization
             {
                 if (newItems[i] as string != null)
                 {
-                    // A name that already exists is not inserted but still advances insertIndex.
-                    // Later items may then land one slot further on than expected.
+                    // A name that already exists is not inserted and does not advance insertIndex.
+                    // Later items then follow the last item actually inserted.
+                    int countBefore = Count;
                     Insert(insertIndex, (String)newItems[i]);
-                    insertIndex++;
+                    if (Count > countBefore)
+                        insertIndex++;
                 }
             }
             // OnModified runs even when no item was inserted.
