@@ -2949,11 +2949,11 @@ namespace Autodesk.AutoCAD.Customization {
             }
             if (!double.IsNaN(o.MinWidth)) 
             {
-                WriteAttribute(@"MinWidth", @"", o.MinWidth.ToString());
+                WriteAttribute(@"MinWidth", @"", global::System.Xml.XmlConvert.ToString(o.MinWidth));
             }
             if (!double.IsNaN(o.MaxWidth))
             {
-                WriteAttribute(@"MaxWidth", @"", o.MaxWidth.ToString());
+                WriteAttribute(@"MaxWidth", @"", global::System.Xml.XmlConvert.ToString(o.MaxWidth));
             }
             WriteAttribute(@"KeyTip", @"", ((global::System.String)(o.KeyTip)));
             if(!string.IsNullOrEmpty(o.SmallImage))
@@ -3036,11 +3036,11 @@ namespace Autodesk.AutoCAD.Customization {
             }
             if (!double.IsNaN(o.MinWidth))
             {
-                WriteAttribute(@"MinWidth", @"", o.MinWidth.ToString());
+                WriteAttribute(@"MinWidth", @"", global::System.Xml.XmlConvert.ToString(o.MinWidth));
             }
             if (!double.IsNaN(o.MaxWidth))
             {
-                WriteAttribute(@"MaxWidth", @"", o.MaxWidth.ToString());
+                WriteAttribute(@"MaxWidth", @"", global::System.Xml.XmlConvert.ToString(o.MaxWidth));
             }
             {
                 WriteAttribute(@"KeyTip", @"", ((global::System.String)(o.KeyTip)));
