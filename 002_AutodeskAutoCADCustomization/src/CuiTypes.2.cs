@@ -823,6 +823,16 @@ namespace Autodesk.AutoCAD.Customization.Interop
                 throw new System.ArgumentNullException("ManagedIStream constructor, argument = ioStream");
 
             _ioStream = ioStream;
+
+            // A non-seekable read-only stream is copied into memory before any read, so that a
+            // later seek can reach every byte from the start.
+            if (!_ioStream.CanSeek && !_ioStream.CanWrite && _ioStream.CanRead)
+            {
+                System.IO.MemoryStream memStream = new System.IO.MemoryStream();
+                _ioStream.CopyTo(memStream);
+                memStream.Position = 0;
+                _ioStream = memStream;
+            }
         }
 
 
