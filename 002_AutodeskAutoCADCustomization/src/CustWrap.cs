@@ -631,9 +631,9 @@ namespace Autodesk.AutoCAD.Customization
                 // populate WorkspaceQuickAccessToolbar from QAT_{0}
                 foreach (Workspace ws in this._CustomizationSection.Workspaces)
                 {
-                    // This condition is true when the workspace has no QAT, or its QAT already
-                    // names a toolbar. A workspace QAT with an empty toolbar ID is skipped.
-                    if (ws.WorkspaceQuickAccessToolbar == null || !string.IsNullOrEmpty(ws.WorkspaceQuickAccessToolbar.ToolbarId))
+                    // This condition is true when the workspace has no QAT, or its QAT has an
+                    // empty toolbar ID. A workspace QAT that already names a toolbar is kept.
+                    if (ws.WorkspaceQuickAccessToolbar == null || string.IsNullOrEmpty(ws.WorkspaceQuickAccessToolbar.ToolbarId))
                     {
                         // Matches the new ID produced by ConvertOldStyleQAT. For example,
                         // workspace "WS1" looks for "QAT_WS1".
@@ -1701,6 +1701,18 @@ namespace Autodesk.AutoCAD.Customization
 
         //---------------------------------------------------------------------------
 
+        private int IndexOfWorkspaceConfig(WorkspaceConfig config)
+        {
+            for (int i = 0; i < this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.Count; i++)
+            {
+                if (config.Compare(this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs[i], config) == 0)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
         public bool startWorkspaceConfigRoot()
         {
             this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.Clear();
@@ -1711,9 +1723,9 @@ namespace Autodesk.AutoCAD.Customization
         {
             WorkspaceConfig newConfigOrUpdateConfig = new WorkspaceConfig(this._CustomizationSection.HeaderSection, name, display, myWSFlag);
             int nIndex = -1;
-            // BinarySearch requires the config list to stay sorted by the config's own comparer.
-            // Add appends at the end and does not keep that order.
-            nIndex = this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.BinarySearch(newConfigOrUpdateConfig, newConfigOrUpdateConfig);
+            // The config list is searched in order using the config's own comparer.
+            // Add appends at the end.
+            nIndex = this.IndexOfWorkspaceConfig(newConfigOrUpdateConfig);
 
             if (nIndex >= 0)
             {
@@ -1735,7 +1747,7 @@ namespace Autodesk.AutoCAD.Customization
         {
             WorkspaceConfig config = new WorkspaceConfig(this._CustomizationSection.HeaderSection, name, false, false);
             int index = -1;
-            index = customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.BinarySearch(config, config);
+            index = this.IndexOfWorkspaceConfig(config);
             if (index >= 0)
             {
                 this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.RemoveAt(index);
@@ -1750,7 +1762,7 @@ namespace Autodesk.AutoCAD.Customization
             int index = -1;
 
             // A rename onto an existing name does nothing.
-            index = this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.BinarySearch(config, config);
+            index = this.IndexOfWorkspaceConfig(config);
             if (index >= 0)
             {
                 // item with same name exists
@@ -1759,7 +1771,7 @@ namespace Autodesk.AutoCAD.Customization
 
             // look up the old config
             config.Name = oldName;
-            index = this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.BinarySearch(config, config);
+            index = this.IndexOfWorkspaceConfig(config);
 
             if (index >= 0)
             {
@@ -4068,10 +4080,9 @@ namespace Autodesk.AutoCAD.Customization
             else // if there is a parent cui, call back to parent cui to handle the ws updates, and update the mapping
             {
                 this.ParentCUI.UpdateMenuGroupName(oldName, newName, true);
-                // The partial's own table is re-keyed here, while the parent's table still uses
-                // the old key.
-                this.mPartialCUIs.Remove(oldName);
-                this.mPartialCUIs[newName] = this;
+                // The parent's table is re-keyed here under the upper-cased new name.
+                this.ParentCUI.mPartialCUIs.Remove(oldName.ToUpper());
+                this.ParentCUI.mPartialCUIs[newName.ToUpper()] = this;
                 this.customizationSection.SetHeaderSectionIsModified();
             }
         }
