@@ -41,7 +41,8 @@ namespace Autodesk.AutoCAD.Customization
             m_mods = new ModificationCollection(this);
             m_reserves = new ModificationCollection(this);
             _filename = filename;
-            Open(filename);
+            if (!Open(filename))
+                throw new FileOpenException(string.Format("MSG_FileReadError", Path.GetFileName(filename)), (Exception)null);
         }
 
         CustomizationSection Parent
