@@ -1422,6 +1422,12 @@ namespace Autodesk.AutoCAD.Customization
         // containers are left untouched.
         if ( iList.IndexOf( insertBefore ) < 0 )
           return;
+        // An anchor that is itself being moved is replaced by the next item that stays in place.
+        while ( insertBefore != null && movedItems.Contains( insertBefore ) )
+        {
+          int next = iList.IndexOf( insertBefore ) + 1;
+          insertBefore = ( next < iList.Count ) ? iList[next] : null;
+        }
       }
       foreach ( Object o in movedItems )
       {
