@@ -21,8 +21,8 @@ using System;using System.Collections.Generic;using System.Resources;using Syste
    satelliteAN.CultureInfo = culture; satelliteAN.Version = null;
    Assembly assembly = null;
    try{ assembly = Assembly.Load(satelliteAN);
-   }catch(System.IO.FileNotFoundException ex) {
-    throw ex;
+   }catch(System.IO.FileNotFoundException) {
+    return base.InternalGetResourceSet(culture, createIfNotExists, tryParents);
    }
    // Each culture's resource set is loaded once and cached here; later lookups for the same
    // culture return the cached set.
