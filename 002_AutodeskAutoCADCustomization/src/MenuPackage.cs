@@ -257,6 +257,14 @@ namespace Autodesk.AutoCAD.Customization
             // The matching entry in _modificationDates is not removed here, so it is written back
             // on close.
             _package.DeletePart(uri);
+            Uri rootUri = new Uri("/", UriKind.Relative);
+            foreach (PackageRelationship relship in _package.GetRelationships()
+               .Where(r => r.TargetMode == TargetMode.Internal &&
+                  PackUriHelper.ComparePartUri(PackUriHelper.ResolvePartUri(rootUri, r.TargetUri), uri) == 0)
+               .ToList())
+            {
+               _package.DeleteRelationship(relship.Id);
+            }
          }
          catch (Exception)
          {
@@ -681,8 +689,12 @@ namespace Autodesk.AutoCAD.Customization
          if (imageStream != null)
          {
             // System.Drawing.Bitmap requires its source stream to stay open for the bitmap's
-            // lifetime, and the stream is not closed here after the package is disposed.
-            bm = new System.Drawing.Bitmap(imageStream);
+            // lifetime, so the part data is copied into a memory stream that the bitmap keeps.
+            MemoryStream memStream = new MemoryStream();
+            imageStream.CopyTo(memStream);
+            imageStream.Close();
+            memStream.Seek(0, SeekOrigin.Begin);
+            bm = new System.Drawing.Bitmap(memStream);
          }
          package.Dispose();
          return bm;
@@ -709,6 +721,7 @@ namespace Autodesk.AutoCAD.Customization
          {
             bmi = new BitmapImage();
             bmi.BeginInit();
+            bmi.CacheOption = BitmapCacheOption.OnLoad;
             // Rewinding ensures decoding starts at the first byte.
             imageStream.Seek(0, SeekOrigin.Begin);
             bmi.StreamSource = imageStream;
