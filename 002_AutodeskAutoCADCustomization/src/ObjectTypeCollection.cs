@@ -110,14 +110,13 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         /// <summary>
-        /// Listeners are told of the reset before the base class empties the list, so a handler
-        /// still sees the old items; moving the notify after base.OnClear changes what handlers
-        /// observe.
+        /// Listeners are told of the reset once the list has been emptied, so a handler sees the
+        /// cleared collection.
         /// </summary>
-        protected override void OnClear()
+        protected override void OnClearComplete()
         {
+            base.OnClearComplete();
             OnCollectionChanged(NotifyCollectionChangedAction.Reset);
-            base.OnClear();
         }
 
         /// <summary>
