@@ -602,7 +602,8 @@ public class OverrideItem :
 			Description = typedElement.Description;
 			// Setting Key can add or remove a shift partner, which is created with the name and
 			// description this override has at that moment.
-			Key = typedElement.Key;
+			if (m_key != null && m_key.isShiftKey())
+				Key = new OverrideKey(string.Empty);
 			Name = typedElement.Name;
 			MenuMacro upMacro = null;
 			MenuMacro downMacro = null;
@@ -628,6 +629,7 @@ public class OverrideItem :
 				upMacro.macro.Command = string.Empty;
 			}
 			UpOverride = new OverrideItem(upMacro.ElementID, OverrideKeyState.Up, this);
+			Key = typedElement.Key;
 
 			// The ElementID comparison ignores case.
 			if (!Util.IsEqualNoCase(ElementID, typedElement.ElementID))
