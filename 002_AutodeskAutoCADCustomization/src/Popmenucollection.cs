@@ -287,8 +287,19 @@ namespace Autodesk.AutoCAD.Customization
 
 					case ContainerCloneAction.Replace:
 
-						// Replace reuses the existing menu with the exact-case name.
+						// Replace reuses the existing menu with the same name, ignoring case.
 						clone = FindPopWithName(newName);
+						if (clone == null)
+						{
+							foreach (PopMenu pm in List)
+							{
+								if (Util.IsEqualNoCase(pm.Name, newName))
+								{
+									clone = pm;
+									break;
+								}
+							}
+						}
 
 						if (clone == null)
 						{
