@@ -84,12 +84,12 @@ namespace Autodesk.AutoCAD.Customization {
         //
         // CALLED WHEN THE COLLECTION IS CLEARED
         //
-        protected override void OnClear()
+        protected override void OnClearComplete()
         {
+            base.OnClearComplete();
+
             //notify of collection change event
             OnCollectionChanged(NotifyCollectionChangedAction.Reset);
-
-            base.OnClear();
         }
 
         public ObjectPropertyBase this[int index]
