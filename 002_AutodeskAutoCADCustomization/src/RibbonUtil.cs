@@ -421,6 +421,7 @@ namespace Autodesk.AutoCAD.Customization
             }
             catch (System.Exception)
             {
+                throw;
             }
         }
 
