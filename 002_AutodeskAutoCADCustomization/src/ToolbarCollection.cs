@@ -246,7 +246,7 @@ namespace Autodesk.AutoCAD.Customization
 				if (action == ContainerCloneAction.Replace)
 				{
 					// Replace clears the existing toolbar and builds buttons from the menu items,
-					// reusing their macro ids without copying them.
+					// copying their macros into the destination file.
 					Toolbar targetToolbar = FindToolbarWithName(sourceMenu.DisplayName);
 					targetToolbar.ToolbarItems.Clear();
 					foreach (PopMenuItemBase item in sourceMenu.PopMenuItems)
@@ -259,7 +259,8 @@ namespace Autodesk.AutoCAD.Customization
 							{
 								if (!sourceItem.IsSeparator)
 								{
-									newButton.MacroID = sourceItem.MacroID;
+									MenuMacro copiedMacro = newButton.CustomizationSection.CloneMenuMacro(sourceItem.MenuMacroReference, false);	// false = don't default Icon
+									newButton.MacroID = copiedMacro.ElementID;
 									newButton.Name = sourceItem.DisplayName;
 								}
 							}
