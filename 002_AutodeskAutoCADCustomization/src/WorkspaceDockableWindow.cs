@@ -168,8 +168,9 @@ namespace Autodesk.AutoCAD.Customization
             DockHeight = from.DockHeight;
             DefaultGroup = from.DefaultGroup;
 
-            // AnchorPosition is not copied and stays 0 in the new item.
+            // AnchorPosition and CommandPosition are copied from the source item.
             CommandPosition = from.CommandPosition;
+            AnchorPosition = from.AnchorPosition;
 
             Parent.DockableWindows.Add(this);
         }
