@@ -144,22 +144,34 @@ namespace Autodesk.AutoCAD.Customization
                     else if (!paramsRead[1] && (object)Reader.LocalName == (object)id3_Item)
                     {
                         // ReadString leaves the reader on the end tag, so ReadEndElement is needed
-                        // to move past it.
+                        // to move past it. An empty element stays put and is skipped instead.
+                        bool emptyItem = Reader.IsEmptyElement;
                         item.ElementID = Reader.ReadString();
                         paramsRead[1] = true;
-                        Reader.ReadEndElement();
+                        if (emptyItem)
+                            Reader.Skip();
+                        else
+                            Reader.ReadEndElement();
                     }
                     else if (!paramsRead[2] && (object)Reader.LocalName == (object)id6_Container)
                     {
+                        bool emptyContainer = Reader.IsEmptyElement;
                         item.ContainerID = Reader.ReadString();
                         paramsRead[2] = true;
-                        Reader.ReadEndElement();
+                        if (emptyContainer)
+                            Reader.Skip();
+                        else
+                            Reader.ReadEndElement();
                     }
                     else if (!paramsRead[3] && (object)Reader.LocalName == (object)id5_InsertAfter)
                     {
+                        bool emptyInsertAfter = Reader.IsEmptyElement;
                         item.InsertAfter = Reader.ReadString();
                         paramsRead[3] = true;
-                        Reader.ReadEndElement();
+                        if (emptyInsertAfter)
+                            Reader.Skip();
+                        else
+                            Reader.ReadEndElement();
                     }
                     else
                         UnknownNode(item);
