@@ -253,6 +253,15 @@ namespace Autodesk.AutoCAD.Customization
             if (tabItemInsertBefore != null && List.IndexOf(tabItemInsertBefore) < 0)
                 return;
 
+            // When the insert-before element is itself moved, anchor on the next element that stays.
+            if (tabItemInsertBefore != null && movedItems.Contains(tabItemInsertBefore))
+            {
+                int anchor = List.IndexOf(tabItemInsertBefore);
+                while (anchor < List.Count && movedItems.Contains(List[anchor]))
+                    anchor++;
+                tabItemInsertBefore = anchor < List.Count ? List[anchor] : null;
+            }
+
             CustomizationCollection tabItemSplit = (CustomizationCollection)Activator.CreateInstance(GetType(), true);
             tabItemSplit.Owner = Owner;
 
