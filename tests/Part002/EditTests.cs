@@ -146,6 +146,15 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void LispFilesInsertedAtTheEndSkipOnesAlreadyListed()
+        {
+            LspFileCollection files = NewSection("EDIT").MenuGroup.LspFiles;
+            files.Add("a.lsp");
+            files.InsertRange(files.Count, new ArrayList { "a.lsp", "b.lsp", "c.lsp" });
+            Assert.Equal(new[] { "a.lsp", "b.lsp", "c.lsp" }, files.Cast<string>());
+        }
+
+        [Fact]
         public void MoveItemsInsertsBeforeTheTargetOrNotAtAll()
         {
             CustomizationSection cs = NewSection("EDIT");
@@ -163,6 +172,9 @@ namespace Tests.Part002
 
             cs.MoveItems(b.PopMenuItems, a.PopMenuItems, b1, new ArrayList { a1 }); // b1 is not in a
             Assert.Equal(new[] { b1, a1, a2 }, b.PopMenuItems.Cast<PopMenuItem>());
+
+            cs.MoveItems(b.PopMenuItems, b.PopMenuItems, b1, new ArrayList { a2, b1 }); // b1 moves too: before a1
+            Assert.Equal(new[] { a2, b1, a1 }, b.PopMenuItems.Cast<PopMenuItem>());
         }
 
         [Fact]

@@ -23,6 +23,7 @@ namespace Tests.Part002
             Assert.Equal(1, raised);
             cm.MenuGroupName = "MAIN";
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Add, "ID_New", "ID_MnDraw", "ID_Line")));
+            Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Add, "ID_First", "ID_MnDraw", "")));   // written as an empty element
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Modify, "ID_Changed")));
             Assert.True(cm.AddItem(new ModificationItem(MODIFICATIONACTION.Reserve, "ID_Kept")));
             Assert.True(cm.Save());
@@ -31,7 +32,10 @@ namespace Tests.Part002
             var back = new CustomizationModification(file, section);
             Assert.Equal("MAIN", back.MenuGroupName);
             Assert.Equal("ID_Old", Assert.Single(back.Removes.Cast<ModificationItem>()).ElementID);
-            ModificationItem add = Assert.Single(back.Adds.Cast<ModificationItem>());
+            ModificationItem[] adds = back.Adds.Cast<ModificationItem>().ToArray();
+            Assert.Equal(new[] { "ID_New", "ID_First" }, adds.Select(a => a.ElementID));
+            Assert.Equal("", adds[1].InsertAfter);
+            ModificationItem add = adds[0];
             Assert.Equal(MODIFICATIONACTION.Add, add.ModAction);
             Assert.Equal("ID_MnDraw", add.ContainerID);
             Assert.Equal("ID_Line", add.InsertAfter);

@@ -81,6 +81,20 @@ namespace Tests.Part002
         }
 
         [Fact]
+        public void APartialFoundAndRemovedUnderItsNewMenuGroupName()
+        {
+            CustomizationSection main = new CustomizationSection(mMainFile);
+            Assert.True(main.AddPartialMenu(mPartFile));
+            CustomizationSection part = main.getPartialCUI("PART");
+
+            part.MenuGroupName = "PIECE";
+            Assert.Same(part, main.getPartialCUI("PIECE"));
+            Assert.Null(main.getPartialCUI("PART"));
+            Assert.True(main.RemovePartialMenu(mPartFile, "PIECE"));
+            Assert.Empty(main.getPartialCUIs());
+        }
+
+        [Fact]
         public void AddPartialMenuRefusesSameGroupPrimaryFileOtherExtensionAndRepeats()
         {
             CustomizationSection main = new CustomizationSection(mMainFile);

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Autodesk.AutoCAD.Customization;
 using Xunit;
 
@@ -45,8 +47,21 @@ namespace Tests.Part002
 
             // workspace panels are written through WPF types that Mono lacks
             cs.getWorkspace("Main").WorkspaceRibbonRoot.WorkspaceTabs.Clear();
-            Assert.True(cs.SaveAs(Path.Combine(Dir, "items.cuix")));
-            CheckItems(new CustomizationSection(Path.Combine(Dir, "items.cuix")).MenuGroup.RibbonRoot);
+            ((RibbonControl)cs.MenuGroup.RibbonRoot.FindPanel("ID_P1").Items[5]).MinWidth = 5.5;
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                // a comma is this culture's decimal separator; the file keeps the invariant form
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Assert.True(cs.SaveAs(Path.Combine(Dir, "items.cuix")));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            RibbonRoot back = new CustomizationSection(Path.Combine(Dir, "items.cuix")).MenuGroup.RibbonRoot;
+            CheckItems(back);
+            Assert.Equal(5.5, ((RibbonControl)back.FindPanel("ID_P1").Items[5]).MinWidth);
         }
 
         [Fact]

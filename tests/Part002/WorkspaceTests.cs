@@ -87,6 +87,10 @@ namespace Tests.Part002
             cs.deleteWorkspace("Alpha");
             Assert.Equal(new[] { "Gamma" }, cs.Workspaces.Cast<Workspace>().Select(w => w.Name));
             Assert.Equal(new[] { "Gamma" }, ConfigNames(cs));
+
+            cs.UpdateWorkspaceConfig("Beta", true, false);   // listed after Gamma
+            cs.deleteWorkspaceConfig("Beta");
+            Assert.Equal(new[] { "Gamma" }, ConfigNames(cs));
         }
 
         static string[] ConfigNames(CustomizationSection cs)
