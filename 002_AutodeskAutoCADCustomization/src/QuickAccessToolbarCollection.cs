@@ -126,11 +126,11 @@ namespace Autodesk.AutoCAD.Customization
 			}
 
 			// check for duplicates...
-			foreach (QuickAccessToolbar writer in this.List)
+			foreach (QuickAccessToolbar toolbar in this.List)
 			{
-				if (writer.Name != null)
+				if (toolbar.Name != null)
 				{
-					if (Util.IsEqualNoCase(writer.Name, toolbarName))
+					if (Util.IsEqualNoCase(toolbar.Name, toolbarName))
 					{
 						return false;
 					}
@@ -159,13 +159,13 @@ namespace Autodesk.AutoCAD.Customization
 				toolbarAlias = toolbarAlias.Substring(Owner.CustomizationSection.MenuGroupName.Length + 1);
 			}
 
-			foreach (QuickAccessToolbar writer in this.List)
+			foreach (QuickAccessToolbar toolbar in this.List)
 			{
-				foreach (string str in writer.Aliases)
+				foreach (string str in toolbar.Aliases)
 				{
 					if (Util.IsEqualNoCase(str, toolbarAlias))
 					{
-						return writer;
+						return toolbar;
 					}
 				}
 			}
@@ -180,13 +180,13 @@ namespace Autodesk.AutoCAD.Customization
 				return null;
 			}
 
-			foreach (QuickAccessToolbar writer in this.List)
+			foreach (QuickAccessToolbar toolbar in this.List)
 			{
-				if (writer.Name != null)
+				if (toolbar.Name != null)
 				{
-					if (Util.IsEqualNoCase(writer.Name, toolbarName))
+					if (Util.IsEqualNoCase(toolbar.Name, toolbarName))
 					{
-						return writer;
+						return toolbar;
 					}
 				}
 			}

@@ -51,11 +51,11 @@ namespace Autodesk.AutoCAD.Customization
 			}
 
 			// check for duplicates...
-			foreach (ToolPanel writer in List)
+			foreach (ToolPanel panel in List)
 			{
-				if( writer.Name != null )
+				if( panel.Name != null )
 				{
-					if( Util.IsEqualNoCase(writer.Name, toolpanelName))
+					if( Util.IsEqualNoCase(panel.Name, toolpanelName))
 					{
 						return false;
 					}
@@ -90,13 +90,13 @@ namespace Autodesk.AutoCAD.Customization
 				return null;
 			}
 
-			foreach (ToolPanel writer in List)
+			foreach (ToolPanel panel in List)
 			{
-				if( writer.Name != null )
+				if( panel.Name != null )
 				{
-					if( Util.IsEqualNoCase(writer.Name,toolpanelName) )
+					if( Util.IsEqualNoCase(panel.Name,toolpanelName) )
 					{
-						return writer;
+						return panel;
 					}
 				}
 			}
@@ -113,13 +113,13 @@ namespace Autodesk.AutoCAD.Customization
 
 			// Unlike toolbar lookup, panel aliases are matched as given, with no menu group prefix
 			// stripped.
-			foreach (ToolPanel writer in List)
+			foreach (ToolPanel panel in List)
 			{
-				foreach (string str in writer.Aliases)
+				foreach (string str in panel.Aliases)
 				{
 					if( Util.IsEqualNoCase(str, toolpanelAlias ))
 					{
-						return writer;
+						return panel;
 					}
 				}
 			}
@@ -339,23 +339,23 @@ namespace Autodesk.AutoCAD.Customization
 			// NOTE: the Clone method of the item collection should check for duplicates
 			// so there's no additional code to specify duplicate aliases here...
 
-			foreach (ToolbarItemBase modeless in sourceToolbar.ToolbarItems)
+			foreach (ToolbarItemBase item in sourceToolbar.ToolbarItems)
 			{
-				if (modeless is ToolbarButton)
+				if (item is ToolbarButton)
 				{
 					// Each item constructor attaches to the clone as a Toolbar; the local results
 					// are not used.
-					ToolbarButton button = new ToolbarButton((ToolbarButton)modeless, (Toolbar)theClone, -1);
+					ToolbarButton button = new ToolbarButton((ToolbarButton)item, (Toolbar)theClone, -1);
 				}
 
-				if (modeless is ToolbarFlyout)
+				if (item is ToolbarFlyout)
 				{
-					ToolbarFlyout flyout = new ToolbarFlyout((ToolbarFlyout)modeless, (Toolbar)theClone, -1);
+					ToolbarFlyout flyout = new ToolbarFlyout((ToolbarFlyout)item, (Toolbar)theClone, -1);
 				}
 
-				if (modeless is ToolbarControl)
+				if (item is ToolbarControl)
 				{
-					ToolbarControl control = new ToolbarControl((ToolbarControl)modeless, (Toolbar)theClone, -1);
+					ToolbarControl control = new ToolbarControl((ToolbarControl)item, (Toolbar)theClone, -1);
 				}
 			}
 

@@ -51,11 +51,11 @@ namespace Autodesk.AutoCAD.Customization
 			}
 
 			// check for duplicates...
-			foreach (Toolbar writer in this.List)
+			foreach (Toolbar toolbar in this.List)
 			{
-				if( writer.Name != null )
+				if( toolbar.Name != null )
 				{
-					if( Util.IsEqualNoCase(writer.Name, toolbarName) )
+					if( Util.IsEqualNoCase(toolbar.Name, toolbarName) )
 					{
 						return false;
 					}
@@ -72,13 +72,13 @@ namespace Autodesk.AutoCAD.Customization
 				return null;
 			}
 
-			foreach (Toolbar writer in this.List )
+			foreach (Toolbar toolbar in this.List )
 			{
-				if( writer.Name != null )
+				if( toolbar.Name != null )
 				{
-					if (Util.IsEqualNoCase(writer.Name, toolbarName))
+					if (Util.IsEqualNoCase(toolbar.Name, toolbarName))
 					{
-						return writer;
+						return toolbar;
 					}
 				}
 			}
@@ -108,13 +108,13 @@ namespace Autodesk.AutoCAD.Customization
 				toolbarAlias = toolbarAlias.Substring(Owner.CustomizationSection.MenuGroupName.Length + 1);
 			}
 
-			foreach (Toolbar writer in this.List)
+			foreach (Toolbar toolbar in this.List)
 			{
-				foreach (string str in writer.Aliases)
+				foreach (string str in toolbar.Aliases)
 				{
 					if (Util.IsEqualNoCase(str, toolbarAlias))
 					{
-						return writer;
+						return toolbar;
 					}
 				}
 			}
@@ -405,23 +405,23 @@ namespace Autodesk.AutoCAD.Customization
 			// NOTE: the Clone method of the item collection should check for duplicates
 			// so there's no additional code to specify duplicate aliases here...
 
-			foreach (ToolbarItemBase modeless in sourceToolbar.ToolbarItems)
+			foreach (ToolbarItemBase item in sourceToolbar.ToolbarItems)
 			{
-				if (modeless is ToolbarButton)
+				if (item is ToolbarButton)
 				{
 					// Each constructor attaches the new item to theClone, so the results need not
 					// be kept.
-					ToolbarButton button = new ToolbarButton((ToolbarButton)modeless, theClone, -1);
+					ToolbarButton button = new ToolbarButton((ToolbarButton)item, theClone, -1);
 				}
 
-				if (modeless is ToolbarFlyout)
+				if (item is ToolbarFlyout)
 				{
-					ToolbarFlyout flyout = new ToolbarFlyout((ToolbarFlyout)modeless, theClone, -1);
+					ToolbarFlyout flyout = new ToolbarFlyout((ToolbarFlyout)item, theClone, -1);
 				}
 
-				if (modeless is ToolbarControl)
+				if (item is ToolbarControl)
 				{
-					ToolbarControl control = new ToolbarControl((ToolbarControl)modeless, theClone, -1);
+					ToolbarControl control = new ToolbarControl((ToolbarControl)item, theClone, -1);
 				}
 			}
 
