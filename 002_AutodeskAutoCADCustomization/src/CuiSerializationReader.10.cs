@@ -420,15 +420,15 @@ namespace Autodesk.AutoCAD.Customization {
                         // Read_RibbonItem chooses the item type from the element's local name. A
                         // null result means the name matched no ribbon item, and the node is
                         // reported as unknown instead.
-                        RibbonItem source = this.Read_RibbonItem(this.Reader.LocalName, false, true, menugroup);
+                        RibbonItem item = this.Read_RibbonItem(this.Reader.LocalName, false, true, menugroup);
                         // The row has no Revision branch, so a Revision element here is passed to
                         // Read_RibbonItem like any other child.
-                        if (source != null)
+                        if (item != null)
                         {
                             // Items that are not compatible with the current file version are left
                             // out, so the row's Items can be shorter than the file.
-                            if (source.IsCompatible)
-                                o.Items.Add(source);
+                            if (item.IsCompatible)
+                                o.Items.Add(item);
                             #endregion
                         }
                         else {
@@ -691,13 +691,13 @@ namespace Autodesk.AutoCAD.Customization {
                         // Any child that is not Revision, ModifiedRev, Description or TooltipTitle
                         // is tried as a nested ribbon item. This lets a split button hold any item
                         // type that Read_RibbonItem can build.
-                        RibbonItem source = this.Read_RibbonItem(this.Reader.LocalName, false, true, menugroup);
-                        if (source != null)
+                        RibbonItem item = this.Read_RibbonItem(this.Reader.LocalName, false, true, menugroup);
+                        if (item != null)
                         {
                             // A nested item that is not compatible with the current version is
                             // skipped, so it never reaches the button's Items.
-                            if (source.IsCompatible)
-                                o.Items.Add(source);
+                            if (item.IsCompatible)
+                                o.Items.Add(item);
                         }
                         #endregion
                         else {
@@ -1022,14 +1022,14 @@ namespace Autodesk.AutoCAD.Customization {
                         o.SerializedRevision = this.Read3_Revision(false, true);
                     }
                     else {
-                        RibbonItem source = this.Read_RibbonItem(this.Reader.LocalName, false, true, menugroup);
-                        if (source != null)
+                        RibbonItem item = this.Read_RibbonItem(this.Reader.LocalName, false, true, menugroup);
+                        if (item != null)
                         {
                             #region New for CUIx
                             // Incompatible children are left out, the same as in rows and row
                             // panels.
-                            if (source.IsCompatible)
-                                o.Items.Add(source);
+                            if (item.IsCompatible)
+                                o.Items.Add(item);
                             #endregion
                         }
                         else {

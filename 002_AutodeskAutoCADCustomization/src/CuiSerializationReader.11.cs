@@ -533,7 +533,7 @@ namespace Autodesk.AutoCAD.Customization
                 if (Extensions.IsNotA(name, xsiType)) throw CreateUnknownTypeException(xsiType);
             }
             // This stays null until a RibbonTab child is read, so an empty tab set returns null.
-            var ribbonTabSources = (RibbonTabSource)null;
+            var ribbonTabSource = (RibbonTabSource)null;
             var _text = "";
             bool[] localReads = {false, false};
             while (Reader.MoveToNextAttribute())
@@ -547,14 +547,14 @@ namespace Autodesk.AutoCAD.Customization
                 }
                 else
                 {
-                    if (!IsXmlnsAttribute(Reader.Name)) UnknownNode(ribbonTabSources);
+                    if (!IsXmlnsAttribute(Reader.Name)) UnknownNode(ribbonTabSource);
                 }
             }
             Reader.MoveToElement();
             if (Reader.IsEmptyElement)
             {
                 Reader.Skip();
-                return ribbonTabSources;
+                return ribbonTabSource;
             }
             Reader.ReadStartElement();
             Reader.MoveToContent();
@@ -567,28 +567,28 @@ namespace Autodesk.AutoCAD.Customization
                     {
                         // Each RibbonTab child replaces the previous result, so only the last one
                         // is returned.
-                        ribbonTabSources = Read_LegacyRibbonTab("RibbonTab", false, true, menugroup);
+                        ribbonTabSource = Read_LegacyRibbonTab("RibbonTab", false, true, menugroup);
                         // The Title attribute was read before the children, so it is already known
                         // here. An empty or absent title leaves the tab's own text.
-                        if (ribbonTabSources != null && !string.IsNullOrEmpty(_text))
+                        if (ribbonTabSource != null && !string.IsNullOrEmpty(_text))
                         {
                             // Overwrite the text in the tabsource with the text from the tabSet.
-                            ribbonTabSources.Text = _text;
+                            ribbonTabSource.Text = _text;
                         }
                     }
                     else
                     {
-                        UnknownNode(ribbonTabSources);
+                        UnknownNode(ribbonTabSource);
                     }
                 }
                 else
                 {
-                    UnknownNode(ribbonTabSources);
+                    UnknownNode(ribbonTabSource);
                 }
                 Reader.MoveToContent();
             }
             ReadEndElement();
-            return ribbonTabSources;
+            return ribbonTabSource;
         }
 
         /// <summary>

@@ -578,7 +578,7 @@ namespace Autodesk.AutoCAD.Customization {
 			}
 			String text = "";
 			bool showtext = false;
-			RibbonItemSize rows = RibbonItemSize.Standard;
+			RibbonItemSize size = RibbonItemSize.Standard;
 			String id = "";
 			System.Windows.Controls.Orientation orientation = System.Windows.Controls.Orientation.Horizontal;
 			// NaN marks a width that was not given. The control's own MinWidth and MaxWidth are
@@ -600,7 +600,7 @@ namespace Autodesk.AutoCAD.Customization {
 					paramsRead[2] = true;
 				}
 				else if (!paramsRead[3] && ((object) Reader.LocalName == (object)id_Size)&& ((object) Reader.NamespaceURI == (object)id54_Item)) {
-					rows = Read_RibbonItemSize(Reader.Value);
+					size = Read_RibbonItemSize(Reader.Value);
 					paramsRead[3] = true;
 				}
 				else if (!paramsRead[4] && ((object) Reader.LocalName == (object)id_SourceItemName)&& ((object) Reader.NamespaceURI == (object)id54_Item)) {
@@ -686,7 +686,7 @@ namespace Autodesk.AutoCAD.Customization {
                 ribbonItemControl = new RibbonToggleButton()
                 {
                     Id = id,
-                    ButtonStyle = RibbonUtil.GetButtonStyle(showtext, rows, orientation)
+                    ButtonStyle = RibbonUtil.GetButtonStyle(showtext, size, orientation)
                 };
             }
             else
@@ -798,7 +798,7 @@ namespace Autodesk.AutoCAD.Customization {
             // The defaults match the control reader: no text shown, standard size, horizontal
             // orientation.
             bool showText = false;
-            RibbonItemSize rows = RibbonItemSize.Standard;
+            RibbonItemSize size = RibbonItemSize.Standard;
             System.Windows.Controls.Orientation orientation = System.Windows.Controls.Orientation.Horizontal;
 			while (Reader.MoveToNextAttribute()) {
 				if (!paramsRead[1] && ((object) Reader.LocalName == (object)id71_UID)&& ((object) Reader.NamespaceURI == (object)id54_Item)) {
@@ -810,7 +810,7 @@ namespace Autodesk.AutoCAD.Customization {
 					paramsRead[2] = true;
 				}
 				else if (!paramsRead[3] && ((object) Reader.LocalName == (object)id_Size)&& ((object) Reader.NamespaceURI == (object)id54_Item)) {
-					rows = Read_RibbonItemSize(Reader.Value);
+					size = Read_RibbonItemSize(Reader.Value);
 					paramsRead[3] = true;
                 }
                 else if (!paramsRead[4] && ((object)Reader.LocalName == (object)id_ShowText) && ((object)Reader.NamespaceURI == (object)id54_Item))
@@ -854,7 +854,7 @@ namespace Autodesk.AutoCAD.Customization {
             }
             // The button style depends on three attributes that may come in any order. So it is
             // computed once, after all attributes have been read.
-            ribbonCommandButton.ButtonStyle = RibbonUtil.GetButtonStyle(showText, rows, orientation);
+            ribbonCommandButton.ButtonStyle = RibbonUtil.GetButtonStyle(showText, size, orientation);
             if (ribbonCommandButtonSerializedRevision != null)
             {
                 ribbonCommandButton.SerializedRevision = ribbonCommandButtonSerializedRevision;

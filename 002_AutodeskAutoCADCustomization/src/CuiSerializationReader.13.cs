@@ -262,10 +262,10 @@ namespace Autodesk.AutoCAD.Customization {
             // These defaults apply when an attribute is absent: a popup that is not synchronized,
             // Standard size, no text, and a horizontal menu.
             bool popup = true;
-            bool isSynchInitialized = false;
+            bool isSynchronizedWithCurrentItem = false;
             var size = RibbonItemSize.Standard;
-            string listStyleID = "";
-            string buttonStyleSAvedType = "";
+            string listStyleValue = "";
+            string buttonStyleValue = "";
             bool showText = false;
             System.Windows.Controls.Orientation menuOrientation = System.Windows.Controls.Orientation.Horizontal;
             var sBtn = new RibbonSplitButton();
@@ -292,7 +292,7 @@ namespace Autodesk.AutoCAD.Customization {
                     flagArray[4] = true;
                 }
                 else if (!flagArray[5] && (object.ReferenceEquals(Reader.LocalName, id_ButtonStyle) && object.ReferenceEquals(Reader.NamespaceURI, id54_Item))) {
-                    buttonStyleSAvedType = Reader.Value;
+                    buttonStyleValue = Reader.Value;
                     // Only the exact value "Flyout" makes the button a popup; any other
                     // ButtonStyle value sets popup to false.
                     popup = Reader.Value == "Flyout" ? true : false;
@@ -301,11 +301,11 @@ namespace Autodesk.AutoCAD.Customization {
                 else if (!flagArray[6] && (object.ReferenceEquals(Reader.LocalName, id_IsSynchronizedWithCurrentItem) && object.ReferenceEquals(Reader.NamespaceURI, id54_Item))) {
                     // The value is lowercased because XmlConvert.ToBoolean accepts only lowercase
                     // true/false or 1/0, so "True" would otherwise throw.
-                    isSynchInitialized = System.Xml.XmlConvert.ToBoolean(Reader.Value.ToLower());
+                    isSynchronizedWithCurrentItem = System.Xml.XmlConvert.ToBoolean(Reader.Value.ToLower());
                     flagArray[6] = true;
                 }
                 else if ((!flagArray[7] && (object.ReferenceEquals(Reader.LocalName, id_ListStyle) && object.ReferenceEquals(Reader.NamespaceURI, id54_Item)))) {
-                    listStyleID = Reader.Value;
+                    listStyleValue = Reader.Value;
                     flagArray[7] = true;
                 }
                 else if ((!flagArray[8] && (object.ReferenceEquals(Reader.LocalName, id_Size) && object.ReferenceEquals(Reader.NamespaceURI, id54_Item)))) {
@@ -350,19 +350,19 @@ namespace Autodesk.AutoCAD.Customization {
                 }
             }
             // making sure RibbonSplitButton Gallery style maps to what it used to be pre-Iris
-            if (!string.IsNullOrEmpty(listStyleID) && listStyleID == "Gallery") {
+            if (!string.IsNullOrEmpty(listStyleValue) && listStyleValue == "Gallery") {
                 sBtn.ListStyle = RibbonSplitButtonListStyle.Descriptive;
             }
             else {
-                if (!string.IsNullOrEmpty(listStyleID)) {
-                    sBtn.ListStyle = Read_RibbonSplitButtonListStyle(listStyleID);
+                if (!string.IsNullOrEmpty(listStyleValue)) {
+                    sBtn.ListStyle = Read_RibbonSplitButtonListStyle(listStyleValue);
                 }
                 // Flyout is compared here without regard to case, but popup above used an exact
                 // match. So a value like "flyout" leaves popup false yet still sets the
                 // synchronized default. The default only applies when the file had no
                 // IsSynchronizedWithCurrentItem attribute (flag 6 unset).
-                if (!flagArray[6] && string.Compare(buttonStyleSAvedType, "Flyout", StringComparison.OrdinalIgnoreCase) == 0) {
-                    isSynchInitialized = true;
+                if (!flagArray[6] && string.Compare(buttonStyleValue, "Flyout", StringComparison.OrdinalIgnoreCase) == 0) {
+                    isSynchronizedWithCurrentItem = true;
                 }
             }
             if ((rev != null)) {
@@ -370,7 +370,7 @@ namespace Autodesk.AutoCAD.Customization {
             }
             // Behavior and ButtonStyle are computed only after every attribute has been read,
             // because each depends on several attributes that can appear in any order.
-            sBtn.Behavior = RibbonUtil.GetSplitButtonBehavior(popup, isSynchInitialized);
+            sBtn.Behavior = RibbonUtil.GetSplitButtonBehavior(popup, isSynchronizedWithCurrentItem);
 
             sBtn.ButtonStyle = RibbonUtil.GetButtonStyle(showText, size, menuOrientation);
             Reader.MoveToElement();
@@ -448,7 +448,7 @@ namespace Autodesk.AutoCAD.Customization {
             var showText = false;
             bool[] flagArray = new bool[13];
             string sysvariable = "";
-            var ilist = System.Windows.Controls.Orientation.Horizontal;
+            var orientation = System.Windows.Controls.Orientation.Horizontal;
             Revision rev = null;
             while (Reader.MoveToNextAttribute()) {
                 if (!flagArray[1] && (object.ReferenceEquals(Reader.LocalName, id71_UID) && object.ReferenceEquals(Reader.NamespaceURI, id54_Item))) {
@@ -509,7 +509,7 @@ namespace Autodesk.AutoCAD.Customization {
                     flagArray[11] = true;
                 }
                 else if (!flagArray[12] && (object.ReferenceEquals(Reader.LocalName, id89_Orientation) && object.ReferenceEquals(Reader.NamespaceURI, id54_Item))) {
-                    ilist = Read_ControlOrientation(Reader.Value);
+                    orientation = Read_ControlOrientation(Reader.Value);
                     flagArray[12] = true;
                 }
                 else {
@@ -520,7 +520,7 @@ namespace Autodesk.AutoCAD.Customization {
             }
             // Button style uses the list image size here, where the split button uses its item
             // size.
-            sysVDropDown.ButtonStyle = RibbonUtil.GetButtonStyle(showText, imgSize, ilist);
+            sysVDropDown.ButtonStyle = RibbonUtil.GetButtonStyle(showText, imgSize, orientation);
             if ((sysvariable != string.Empty)) {
                 // The Id is composed from the variable name; for example, a variable named FOO
                 // gives "AcFOODataBoundDropDown". It is assigned only when a variable name was

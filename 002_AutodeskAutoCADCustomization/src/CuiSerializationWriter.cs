@@ -1854,22 +1854,22 @@ namespace Autodesk.AutoCAD.Customization {
                 if ((t != typeof(global::Autodesk.AutoCAD.Customization.ObjectType) && t != typeof(global::Autodesk.AutoCAD.Customization.ObjectSubtype))) throw CreateUnknownTypeException(o);
             }
 
-            bool objectHasSubtypesWithData = false;
+            bool noSubtypeHasData = false;
             if (o.SubtypeList.Count > 0)
             {
                 // Verify that the ObjectType has 1 or more subtypes with QP data
                 foreach (global::Autodesk.AutoCAD.Customization.ObjectSubtype subtype in o.SubtypeList)
                 {
-                    objectHasSubtypesWithData = true;
+                    noSubtypeHasData = true;
                     if ((subtype._propCollection != null && VerifyObjectHasProperties(subtype._propCollection)))
                     {
-                        objectHasSubtypesWithData = false;
+                        noSubtypeHasData = false;
                         break;
                     }
                 }
             }
 
-            if (objectHasSubtypesWithData == true)
+            if (noSubtypeHasData == true)
                 return;
 
             // Only write those ObjectSubtypes that have associated QP data.
