@@ -386,13 +386,13 @@ namespace Autodesk.AutoCAD.Customization
 
         internal static void AddMacroRef(CustomizationElement element)
         {
-            IReference est = element as IReference;
+            IReference reference = element as IReference;
 
-            // element is dereferenced through est only after the null test on est, so a null
+            // element is dereferenced through reference only after the null test on reference, so a null
             // element simply returns. A reference whose MacroID is null, such as a blank tablet
             // line, is not registered.
-            if (est != null && est.MacroID != null && element != null)
-                element.GetCUI().AddMacroRef(est.MacroID, element);
+            if (reference != null && reference.MacroID != null && element != null)
+                element.GetCUI().AddMacroRef(reference.MacroID, element);
         }
     }
 
@@ -836,9 +836,9 @@ namespace Autodesk.AutoCAD.Customization
         {
             // Names are compared ordinal, so the order is case-sensitive and culture-independent,
             // for example "Zeta" sorts before "alpha".
-            WorkspaceConfig ws2 = (WorkspaceConfig) obj1;
-            WorkspaceConfig ws1 = (WorkspaceConfig) obj2;
-            return String.Compare(ws2.Name, ws1.Name, StringComparison.Ordinal);
+            WorkspaceConfig first = (WorkspaceConfig) obj1;
+            WorkspaceConfig second = (WorkspaceConfig) obj2;
+            return String.Compare(first.Name, second.Name, StringComparison.Ordinal);
         }
 
         /// <internalonly/>

@@ -68,9 +68,9 @@ namespace Autodesk.AutoCAD.Customization {
                 if(Ref != null && element != null && Ref.MacroID != null)
                     element.GetCUI().AddMacroRef(Ref.MacroID, element);
 
-                IShortcutKeyCombo reschange = o as IShortcutKeyCombo;
-                if(reschange != null)
-                    Owner.FireShortcutKeyChanged(reschange, ShortcutKeyChangeAction.KeyChanged);
+                IShortcutKeyCombo shortcutKey = o as IShortcutKeyCombo;
+                if(shortcutKey != null)
+                    Owner.FireShortcutKeyChanged(shortcutKey, ShortcutKeyChangeAction.KeyChanged);
                 
             }
         }

@@ -152,15 +152,15 @@ namespace Autodesk.AutoCAD.Customization
 
             foreach (ButtonGroup buttonGroup in List)
             {
-                foreach (string aliasPrefix in buttonGroup.Aliases)
+                foreach (string alias in buttonGroup.Aliases)
                 {
-                    if (aliasPrefix.Contains(prefix))
+                    if (alias.Contains(prefix))
                     {
                         try
                         {
                             // A suffix too large for int throws OverflowException, which this
                             // handler does not catch.
-                            if (int.Parse(aliasPrefix.Substring(aliasPrefix.IndexOf(prefix, StringComparison.Ordinal) + prefix.Length)) == groupNumber)
+                            if (int.Parse(alias.Substring(alias.IndexOf(prefix, StringComparison.Ordinal) + prefix.Length)) == groupNumber)
                             {
                                 return buttonGroup;
                             }

@@ -214,8 +214,8 @@ namespace Autodesk.AutoCAD.Customization
       string value = sb.ToString();
       // The key must have at least five '\'-separated parts. With a count of 5, extra separators
       // stay in the last part, so "A\B\C\D\E\F" still splits into 5 parts.
-      var numOfKeys = value.Split( new[] { '\\' }, 5 );
-      if( numOfKeys.Length != 5 )
+      var keyParts = value.Split( new[] { '\\' }, 5 );
+      if( keyParts.Length != 5 )
         return string.Empty;
 
       return value;

@@ -279,9 +279,9 @@ namespace Autodesk.AutoCAD.Customization
 
                 // A null or empty list loads every part, in the fixed order of _allPartsToLoad.
                 string[] allParts = (partsToLoad == null || partsToLoad.Length == 0) ? _allPartsToLoad : partsToLoad;
-                foreach (string macroName in allParts)
+                foreach (string partName in allParts)
                 {
-                    partStream = m.GetPartStreamForRead(macroName);
+                    partStream = m.GetPartStreamForRead(partName);
                     if (partStream != null)
                     {
                         parser.Deserialize(partStream);
@@ -1492,21 +1492,21 @@ namespace Autodesk.AutoCAD.Customization
             return (ArrayList)this.m_macroRefTable[macUID];
         }
 
-        public void RemoveMacroRef(string macUI, ElementBase o)
+        public void RemoveMacroRef(string macUID, ElementBase o)
         {
             if (o == null)
             {
                 throw new ArgumentNullException();
             }
-            if (macUI == null)
+            if (macUID == null)
             {
                 return;
             }
 
             // Blank or whitespace UIDs are ignored.
-            if (macUI != null && macUI.Trim().Length != 0)
+            if (macUID != null && macUID.Trim().Length != 0)
             {
-                ArrayList objList = this.m_macroRefTable[macUI] as ArrayList;
+                ArrayList objList = this.m_macroRefTable[macUID] as ArrayList;
                 if (objList != null)
                 {
                     objList.Remove(o);
@@ -1527,7 +1527,7 @@ namespace Autodesk.AutoCAD.Customization
             objList.Add(o);
         }
 
-        public void UpdateMacroRef(string oldMacUID, string newMacUI, ElementBase o)
+        public void UpdateMacroRef(string oldMacUID, string newMacUID, ElementBase o)
         {
             if (o == null)
             {
@@ -1542,9 +1542,9 @@ namespace Autodesk.AutoCAD.Customization
             }
             // then create/add the same new entry in the table
             // but if we are passed an emtpy string --> no puedes
-            if (newMacUI != null)
+            if (newMacUID != null)
             {
-                this.AddMacroRef(newMacUI, o);
+                this.AddMacroRef(newMacUID, o);
             }
         }
 

@@ -982,11 +982,11 @@ namespace Autodesk.AutoCAD.Customization
     /// <returns> Object of type CustomizationSection</returns>
     public CustomizationSection getPartialCUI( string menuGroup )
     {
-      CustWrap foundCuiai = mImpl.getPartialCUI( menuGroup );
-      if ( foundCuiai == null )
+      CustWrap partialCui = mImpl.getPartialCUI( menuGroup );
+      if ( partialCui == null )
         return null;
       else
-        return foundCuiai.customizationSection;
+        return partialCui.customizationSection;
     }
     //-------------------------------------------------------------
     // Add a new partial CUI file. 

@@ -392,14 +392,14 @@ namespace Autodesk.AutoCAD.Customization
             bool def = false;
             string newName = null;
 
-            string DoubleClickAction = LocalAPIResources.GetString("CSTW_DefaultDCName");
+            string baseName = LocalAPIResources.GetString("CSTW_DefaultDCName");
 
             int n = 1;
             // The loop always ends, because names are finite and n keeps rising. Each pass scans
             // the whole collection, so cost is quadratic in the number of actions.
             while (false == def)
             {
-                newName = DoubleClickAction + n.ToString();
+                newName = baseName + n.ToString();
 
                 // Start by assuming this is OK.
                 def = true;

@@ -704,11 +704,11 @@ namespace Autodesk.AutoCAD.Customization
             // changed.
             if (this.DashboardPanelSet == null)
             {
-                bool shouldCleanUp = CustomizationSection.IsModified;
+                bool wasModified = CustomizationSection.IsModified;
                 new PanelSet(this);
                 // Only clears the flag if it was clean before; a section already modified keeps
                 // its state.
-                if (!shouldCleanUp)
+                if (!wasModified)
                     CustomizationSection.makeClean();
             }
             PanelSets.PostProcessCollection(this);

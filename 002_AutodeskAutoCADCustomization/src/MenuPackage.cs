@@ -624,8 +624,8 @@ namespace Autodesk.AutoCAD.Customization
          // extension, is unknown.
          if (imgMoniker.Contains(CustomizationSection.EXTENSION_OPC))
          {
-            int digits = imgMoniker.LastIndexOf(CustomizationSection.EXTENSION_OPC, StringComparison.Ordinal);
-            nameOnly = imgMoniker.Substring(digits + CustomizationSection.EXTENSION_OPC.Length);
+            int extensionIndex = imgMoniker.LastIndexOf(CustomizationSection.EXTENSION_OPC, StringComparison.Ordinal);
+            nameOnly = imgMoniker.Substring(extensionIndex + CustomizationSection.EXTENSION_OPC.Length);
             if (string.IsNullOrEmpty(nameOnly))
             {
                return ImageType.eUnknown;

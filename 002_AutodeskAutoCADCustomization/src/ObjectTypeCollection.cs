@@ -14,18 +14,18 @@ namespace Autodesk.AutoCAD.Customization
     /// </summary>
     public class ObjectTypeCollection : MenuGroupItemsCollection, INotifyCollectionChanged
     {
-        private bool _bIsRooloverTooltip;
+        private bool _bIsRolloverTooltip;
 
         public ObjectTypeCollection(MenuGroup owner, bool isRolloverTooltip) : base(owner)
         {
-            _bIsRooloverTooltip = isRolloverTooltip;
+            _bIsRolloverTooltip = isRolloverTooltip;
         }
 
         public bool IsRooloverTooltip
         {
             get
             {
-                return _bIsRooloverTooltip;
+                return _bIsRolloverTooltip;
             }
         }
 
@@ -188,17 +188,17 @@ namespace Autodesk.AutoCAD.Customization
 
         public override CustomizationElement Clone(CustomizationElement source, CustomizationElement insertBefore, ref ContainerCloneAction action)
         {
-            ObjectType objTypes = source as ObjectType;
+            ObjectType sourceObjectType = source as ObjectType;
             ObjectType insertBeforeObject = insertBefore as ObjectType;
 
             // Only the source must be an ObjectType. An insertBefore of any other type becomes
             // null, and the copy is appended.
-            if (objTypes == null)
+            if (sourceObjectType == null)
                 throw new InvalidCastException(LocalAPIResources.GetString("API_Invalid_Type"));
 
 
 
-            return Clone(objTypes, insertBeforeObject);
+            return Clone(sourceObjectType, insertBeforeObject);
         }
 
         /// <summary>
@@ -239,34 +239,34 @@ namespace Autodesk.AutoCAD.Customization
                 ot.SubtypeList.Add(newSubType);
             }
 
-            ObjectTypeCollection ootc = null;
+            ObjectTypeCollection targetCollection = null;
 
             // The copy goes into the owner's list of the same kind as this collection, not always
             // into this instance. If this collection is not the owner's list of that kind, the
             // insert index found above belongs to a different list.
             if (this.IsRooloverTooltip == true)
             {
-                ootc = Owner.RolloverTooltipObjectTypes;
+                targetCollection = Owner.RolloverTooltipObjectTypes;
             }
             else
             {
-                ootc = Owner.QuickPropertiesObjectTypes;
+                targetCollection = Owner.QuickPropertiesObjectTypes;
             }
 
             // Insert new Object Type object into Object Type list
-            if (idx > -1 && idx < ootc.Count)
-                ootc.Insert(idx, ot);
+            if (idx > -1 && idx < targetCollection.Count)
+                targetCollection.Insert(idx, ot);
             else
-                ootc.Add(ot);
+                targetCollection.Add(ot);
 
             return ot;
         }
 
         public ObjectType FindWithName(string className)
         {
-            foreach (ObjectType otypes in List) {
-                if (string.Compare(otypes.ClassName, className, StringComparison.OrdinalIgnoreCase) == 0) {
-                    return otypes;
+            foreach (ObjectType objectType in List) {
+                if (string.Compare(objectType.ClassName, className, StringComparison.OrdinalIgnoreCase) == 0) {
+                    return objectType;
                 }
             }
 

@@ -160,10 +160,10 @@ public class OverrideItem :
 		public static bool IsKeyPad(uint scancode) {
 			// Clears bit 0x100 so the numpad test sees the base code; the full value must still
 			// carry that bit to count as a keypad key. Example: 0x147 becomes 0x47.
-			uint scanCode = scancode & ~0x100u; 
+			uint baseScanCode = scancode & ~0x100u; 
 			// 0x4C is left out even with bit 0x100 set, so such a key falls through to the later
 			// branches and never returns here as a keypad key.
-			return ((scancode & 0x100) == 0x100 && scanCode != 0x4c && IsNumPadKey (scanCode)) ;
+			return ((scancode & 0x100) == 0x100 && baseScanCode != 0x4c && IsNumPadKey (baseScanCode)) ;
 		}
 
 
@@ -703,13 +703,13 @@ public class OverrideItem :
 
 			m_accKey = FindModifierKey(keyString);
 
-			string key0 = keys[idx].Trim();
+			string keyPart = keys[idx].Trim();
 			// A key longer than one character is taken as a virtual key name and sets bUseVirtual.
 			// Example: "F1" is virtual, "A" is not.
-			if (1 < key0.Length)
-				m_virtualChar = key0;
+			if (1 < keyPart.Length)
+				m_virtualChar = keyPart;
 			else
-				m_accelChar = key0;
+				m_accelChar = keyPart;
 		}
 
 		public AcceleratorKeyCombo(string modifierKey, string key, bool useVirtual)
@@ -742,12 +742,12 @@ public class OverrideItem :
 
 		public override string ToString()
 		{
-			string r = ModifierKey == AcceleratorKey.NONE ? "" : EnumDescConverter.GetEnumDescription(typeof(AcceleratorKey), ModifierKey);
-			string s = bUseVirtual ? VirtualCharacter : AcceleratorCharacter;
+			string modifierText = ModifierKey == AcceleratorKey.NONE ? "" : EnumDescConverter.GetEnumDescription(typeof(AcceleratorKey), ModifierKey);
+			string keyText = bUseVirtual ? VirtualCharacter : AcceleratorCharacter;
 			// The '+' is only added when both parts are non-empty, so "CTRL" alone or "A" alone
 			// has no separator.
-			string t = (((r!=null && 0<r.Length) && (s!=null && 0<s.Length)) ? "+" : "");
-			return (r + t + s);
+			string separator = (((modifierText!=null && 0<modifierText.Length) && (keyText!=null && 0<keyText.Length)) ? "+" : "");
+			return (modifierText + separator + keyText);
 		}
 
 		internal static AcceleratorKey FindModifierKey(string keyIn)

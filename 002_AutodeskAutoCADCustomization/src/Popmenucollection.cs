@@ -240,8 +240,8 @@ namespace Autodesk.AutoCAD.Customization
 				throw new System.InvalidCastException(LocalAPIResources.GetString("API_Invalid_Type"));
 			}
 
-			PopMenu insertbefore = insertBefore as PopMenu;
-			return Clone(popMenu, insertbefore, ref action);
+			PopMenu insertBeforeMenu = insertBefore as PopMenu;
+			return Clone(popMenu, insertBeforeMenu, ref action);
 		}
 
 		/// <exclude/> 

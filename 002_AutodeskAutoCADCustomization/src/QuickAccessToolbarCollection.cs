@@ -211,14 +211,14 @@ namespace Autodesk.AutoCAD.Customization
 		public override CustomizationElement Clone(CustomizationElement source, CustomizationElement insertBefore, ref ContainerCloneAction action)
 		{
 			QuickAccessToolbar qatToolbar = source as QuickAccessToolbar;
-			QuickAccessToolbar insertbefore = insertBefore as QuickAccessToolbar;
+			QuickAccessToolbar insertBeforeToolbar = insertBefore as QuickAccessToolbar;
 
 			if (qatToolbar == null)
 			{
 				throw new System.InvalidCastException(LocalAPIResources.GetString("API_Invalid_Type"));
 			}
 
-			return CloneQuickAccessToolbar(qatToolbar, insertbefore, ref action);
+			return CloneQuickAccessToolbar(qatToolbar, insertBeforeToolbar, ref action);
 		}
 
 		/// <exclude/>

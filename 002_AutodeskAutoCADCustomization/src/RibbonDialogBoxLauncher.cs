@@ -76,13 +76,13 @@ namespace Autodesk.AutoCAD.Customization
         {
             // A source of any other RibbonItem type copies nothing here, so only the base class
             // fields carry over.
-            RibbonDialogBoxLauncher source2 = source as RibbonDialogBoxLauncher;
+            RibbonDialogBoxLauncher launcher = source as RibbonDialogBoxLauncher;
 
-            if (source2 == null)
+            if (launcher == null)
             {
                 return;
             }
-            this.KeyTip = source2.KeyTip;
+            this.KeyTip = launcher.KeyTip;
         }
 
         /// <include file='CustomizationAPI_doc_Dev.xml' path='RootDoc/Implementations/Impl_RibbonDialogBoxLauncher/Method[@name="CopyFrom"]/docs/*'/>

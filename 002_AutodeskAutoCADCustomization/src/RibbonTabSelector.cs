@@ -161,11 +161,11 @@ namespace Autodesk.AutoCAD.Customization{
     return (false);
    }
    int index = -1;
-   for (int num1 = 0; num1 < tempList.Count; num1++)
+   for (int i = 0; i < tempList.Count; i++)
    {
-    if (string.CompareOrdinal(sInsertBefore, (tempList [num1]) as string) == 0)
+    if (string.CompareOrdinal(sInsertBefore, (tempList [i]) as string) == 0)
     {
-     index = num1;
+     index = i;
      break;
     }
    }
@@ -173,10 +173,10 @@ namespace Autodesk.AutoCAD.Customization{
    {
     tempList.Insert(index, sId);
     StringBuilder sb = new StringBuilder();
-    for (int num1 = 0; num1 < tempList.Count; num1++)
+    for (int i = 0; i < tempList.Count; i++)
     {
-     sb.Append(tempList [num1]);
-     if (num1 != tempList.Count - 1)
+     sb.Append(tempList [i]);
+     if (i != tempList.Count - 1)
      {
       sb.Append(';');
      }

@@ -622,7 +622,7 @@ namespace Autodesk.AutoCAD.Customization
                         // update the tabSourceIds in the workspace
 
                         // Build a dictionary of the ids of the new tabSource panels 
-                        StringDictionary d = new StringDictionary();
+                        StringDictionary panelIdMap = new StringDictionary();
                         for (int i = 0; i < oldTab.Items.Count; ++i)
                         {
                             string oldId = oldTab.Items[i].PanelId;
@@ -631,7 +631,7 @@ namespace Autodesk.AutoCAD.Customization
                             // whose ids stayed the same are left untouched by the loop below.
                             if (string.CompareOrdinal(oldId, newPanelId) != 0)
                             {
-                                d[oldId] = newPanelId;
+                                panelIdMap[oldId] = newPanelId;
                             }
                         }
 
@@ -639,9 +639,9 @@ namespace Autodesk.AutoCAD.Customization
                         // with the new ids of the cloned panels if necessary
                         foreach (WSRibbonPanelSourceReference panel in tabRef.Panels)
                         {
-                            if (d.ContainsKey(panel.PanelId))
+                            if (panelIdMap.ContainsKey(panel.PanelId))
                             {
-                                panel.PanelId = d[panel.PanelId];
+                                panel.PanelId = panelIdMap[panel.PanelId];
                             }
                         }
                     }
@@ -665,7 +665,7 @@ namespace Autodesk.AutoCAD.Customization
             {
                 // The new QAT reference copies the source's values. It is re-pointed only when the
                 // QAT belongs to the source's own non-enterprise menu group and exists there.
-                WorkspaceQuickAccessToolbar newQAT = new WorkspaceQuickAccessToolbar(newWorkspace, sourceWorkspace.WorkspaceQuickAccessToolbar);
+                WorkspaceQuickAccessToolbar newQatRef = new WorkspaceQuickAccessToolbar(newWorkspace, sourceWorkspace.WorkspaceQuickAccessToolbar);
 
                 if ((sourceWorkspace.CustomizationSection != null) &&
                      (sourceWorkspace.WorkspaceQuickAccessToolbar.MenuGroup == sourceWorkspace.CustomizationSection.MenuGroupName) && !IsEnterpriseCUI(sourceWorkspace.CustomizationSection))
@@ -686,8 +686,8 @@ namespace Autodesk.AutoCAD.Customization
                         ContainerCloneAction action = ContainerCloneAction.Rename;
                         if (newQat == null)
                             newQat = Owner.CustomizationSection.MenuGroup.QuickAccessToolbars.CloneQuickAccessToolbar(oldTb, null, ref action);
-                        newQAT.MenuGroup = Owner.CustomizationSection.MenuGroupName;
-                        newQAT.ToolbarId = newQat.ElementID;
+                        newQatRef.MenuGroup = Owner.CustomizationSection.MenuGroupName;
+                        newQatRef.ToolbarId = newQat.ElementID;
                     }
                 }
             }
@@ -738,13 +738,13 @@ namespace Autodesk.AutoCAD.Customization
 
         public WorkspaceToolbar FindWorkspaceToolbar(string toolbarElementId, string menuGroup)
         {
-            foreach (WorkspaceToolbar ws in List)
+            foreach (WorkspaceToolbar wsToolbar in List)
             {
                 // Both the menu group and the toolbar id are compared case-insensitively, and the
                 // first match is returned.
-                if (Util.IsEqualNoCase(ws.MenuGroup, menuGroup) && Util.IsEqualNoCase(ws.ToolbarId, toolbarElementId))
+                if (Util.IsEqualNoCase(wsToolbar.MenuGroup, menuGroup) && Util.IsEqualNoCase(wsToolbar.ToolbarId, toolbarElementId))
                 {
-                    return ws;
+                    return wsToolbar;
                 }
             }
             return null;

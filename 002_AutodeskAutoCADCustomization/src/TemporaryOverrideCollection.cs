@@ -77,14 +77,14 @@ namespace Autodesk.AutoCAD.Customization {
 
     public override CustomizationElement Clone(CustomizationElement source, CustomizationElement insertBefore, ref ContainerCloneAction action) 
     {
-        TemporaryOverride source2 = source as TemporaryOverride;
-        TemporaryOverride insertbefore2 = insertBefore as TemporaryOverride;
+        TemporaryOverride sourceOverride = source as TemporaryOverride;
+        TemporaryOverride insertBeforeOverride = insertBefore as TemporaryOverride;
 
-        if (source2 == null) 
+        if (sourceOverride == null) 
         {
                 throw new System.InvalidCastException(LocalAPIResources.GetString("API_Invalid_Type"));
         }
-        return Clone(source2, insertbefore2);
+        return Clone(sourceOverride, insertBeforeOverride);
     }
     /// <summary>
     /// The source must not be null; Owner is used without a check, so a collection without an owner

@@ -126,9 +126,9 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			Name          = toolbarIn.Name;
 			Description   = toolbarIn.Description;
-			foreach (string rhs in toolbarIn.Aliases)
+			foreach (string alias in toolbarIn.Aliases)
 			{
-				Aliases.Add(rhs);
+				Aliases.Add(alias);
 			}
 
 			// Only assigns when the IDs differ ignoring case, so an equal ID does not trigger the
@@ -179,21 +179,21 @@ namespace Autodesk.AutoCAD.Customization
 		/// </summary>
 		public override void Replace(CustomizationElement element)
 		{
-			ToolPanel tpr = element as ToolPanel;
-			if (tpr == null)
+			ToolPanel toolPanel = element as ToolPanel;
+			if (toolPanel == null)
 			{
 				throw new System.InvalidCastException(LocalAPIResources.GetString("API_Invalid_Type")); 
 			}
     
-			Name          = tpr.Name;
-			Description   = tpr.Description;
-			// Clears the items without copying them from tpr, so the caller must repopulate them
+			Name          = toolPanel.Name;
+			Description   = toolPanel.Description;
+			// Clears the items without copying them from toolPanel, so the caller must repopulate them
 			// after Replace.
 			ToolbarItems.Clear();
 
-			if (!Util.IsEqualNoCase(ElementID, tpr.ElementID))
+			if (!Util.IsEqualNoCase(ElementID, toolPanel.ElementID))
 			{
-				ElementID = tpr.ElementID;
+				ElementID = toolPanel.ElementID;
 			}
 
 			// Cached views of this panel are stale after the name and ID change, so listeners are

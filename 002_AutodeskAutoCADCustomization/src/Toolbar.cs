@@ -567,9 +567,9 @@ public class Toolbar : CustomizationElement, ICustomizationContainer
     //**********************************************************************
     // Internal Interface
 
-    internal override void PostProcess(ElementBase tbr)
+    internal override void PostProcess(ElementBase parent)
     {
-        base.PostProcess(tbr);
+        base.PostProcess(parent);
 
         // Items are processed before the description, so they are ready before help strings are
         // looked up.
@@ -585,12 +585,12 @@ public class Toolbar : CustomizationElement, ICustomizationContainer
         {
             if ((null == Description) || (Description.Length == 0))
             {
-                XlateString qq = wrap.LookupMigratedHelpString(ElementID);
-                if (null != qq)
+                XlateString migratedDescription = wrap.LookupMigratedHelpString(ElementID);
+                if (null != migratedDescription)
                 {
                     // Set through the raw property so that loading does not count as a user
                     // modification.
-                    this.SerializedDescription = qq;
+                    this.SerializedDescription = migratedDescription;
                 }
             }
         }

@@ -289,10 +289,10 @@ namespace Autodesk.AutoCAD.Customization
         /// <include file='CustomizationAPI_doc_Dev.xml' path='RootDoc/Implementations/Impl_PanelSourceReference/Method[@name="Clone"]/docs/*'/>
         public WSRibbonPanelSourceReference Clone()
         {
-            WSRibbonPanelSourceReference source =
+            WSRibbonPanelSourceReference clone =
                   (WSRibbonPanelSourceReference)Activator.CreateInstance(this.GetType());
-            source.CopyFrom(this);
-            return source;
+            clone.CopyFrom(this);
+            return clone;
         }
 
         /// <include file='CustomizationAPI_doc_Dev.xml' path='RootDoc/Implementations/Impl_PanelSourceReference/Method[@name="CopyProperties"]/docs/*'/>

@@ -62,9 +62,9 @@ namespace Autodesk.AutoCAD.Customization
         /// <include file='CustomizationAPI_doc_Dev.xml' path='RootDoc/Implementations/Impl_WSRibbonRoot/Method[@name="Clone"]/docs/*'/>
         public WSRibbonRoot Clone()
         {
-            WSRibbonRoot sec = (WSRibbonRoot)Activator.CreateInstance(this.GetType());
-            sec.CopyFrom(this);
-            return sec;
+            WSRibbonRoot clone = (WSRibbonRoot)Activator.CreateInstance(this.GetType());
+            clone.CopyFrom(this);
+            return clone;
         }
 
         /// <include file='CustomizationAPI_doc_Dev.xml' path='RootDoc/Implementations/Impl_WSRibbonRoot/Method[@name="CopyProperties"]/docs/*'/>

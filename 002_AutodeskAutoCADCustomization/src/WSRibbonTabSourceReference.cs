@@ -98,10 +98,10 @@ namespace Autodesk.AutoCAD.Customization
         /// <include file='CustomizationAPI_doc_Dev.xml' path='RootDoc/Implementations/Impl_WSRibbonTabSourceReference/Method[@name="Clone"]/docs/*'/>
         public WSRibbonTabSourceReference Clone()
         {
-            WSRibbonTabSourceReference source =
+            WSRibbonTabSourceReference clone =
                   (WSRibbonTabSourceReference)Activator.CreateInstance(this.GetType());
-            source.CopyFrom(this);
-            return source;
+            clone.CopyFrom(this);
+            return clone;
         }
 
         /// <include file='CustomizationAPI_doc_Dev.xml' path='RootDoc/Implementations/Impl_WSRibbonTabSourceReference/Method[@name="CopyProperties"]/docs/*'/>
