@@ -591,8 +591,7 @@ namespace Autodesk.AutoCAD.Customization {
             Revision ribbonControlSerializedRevision = null;
 			while (Reader.MoveToNextAttribute()) {
 				if (!paramsRead[1] && ((object) Reader.LocalName == (object)id123_Alias)&& ((object) Reader.NamespaceURI == (object)id54_Item)) {
-					// The alias value is read but not stored on the item.
-					string aliasAttribute = Reader.Value;
+					// The alias value is not stored on the item.
 					paramsRead[1] = true;
 				}
 				else if (!paramsRead[2] && ((object) Reader.LocalName == (object)id_ShowText)&& ((object) Reader.NamespaceURI == (object)id54_Item)) {

@@ -721,9 +721,7 @@ namespace Autodesk.AutoCAD.Customization
                 return null;
             }
 
-            RibbonItem item = new QuickAccessToolbarStandardItem(btn.Parent) { Id = _QATStandardItemMapping[btn.MacroID] };
-
-            return item;
+            return new QuickAccessToolbarStandardItem(btn.Parent) { Id = _QATStandardItemMapping[btn.MacroID] };
         }
 
         private RibbonItem ConvertToolbarButtonToRibbonCommandButton(ToolbarButton btn)
@@ -1137,8 +1135,7 @@ namespace Autodesk.AutoCAD.Customization
             }
             catch (IOException ioe)
             {
-                FileSaveException fse = new FileSaveException(String.Format(LocalAPIResources.GetString("MSG_UnableToSaveFileIOError"), Path.GetFileName(this._CustomizationSection.CUIFileName)), ioe);
-                throw fse;
+                throw new FileSaveException(String.Format(LocalAPIResources.GetString("MSG_UnableToSaveFileIOError"), Path.GetFileName(this._CustomizationSection.CUIFileName)), ioe);
             }
             catch (UnauthorizedAccessException uoe)
             {
@@ -1184,8 +1181,7 @@ namespace Autodesk.AutoCAD.Customization
             }
             catch (IOException ioe)
             {
-                FileSaveException fse = new FileSaveException(String.Format(LocalAPIResources.GetString("MSG_UnableToSaveFileIOError"), Path.GetFileName(this._CustomizationSection.CUIFileName)), ioe);
-                throw fse;
+                throw new FileSaveException(String.Format(LocalAPIResources.GetString("MSG_UnableToSaveFileIOError"), Path.GetFileName(this._CustomizationSection.CUIFileName)), ioe);
             }
             catch (UnauthorizedAccessException uoe)
             {
@@ -2271,9 +2267,7 @@ namespace Autodesk.AutoCAD.Customization
                 else  // from partial CUI 
                 {
                     //Adding or merging is based on the WorkspaceBehavior setting of the tab.
-                    TabWorkspaceBehavior tabSrcWorkspaceBehavior = tabSrcToAddOrMerge.WorkspaceBehavior;
-
-                    switch (tabSrcWorkspaceBehavior)
+                    switch (tabSrcToAddOrMerge.WorkspaceBehavior)
                     {
                         case TabWorkspaceBehavior.AddTabOnly:
                             wsTabSrc = this.CreateWSTab(ws, tabSrcToAddOrMerge, mg.Name, null);
@@ -2456,9 +2450,7 @@ namespace Autodesk.AutoCAD.Customization
                         foreach (Workspace ws in this.customizationSection.HeaderSection.Workspaces)
                         {
                             // depending on behavior, either add or merge panels
-                            TabWorkspaceBehavior workspaceBehavior = tabSrc.WorkspaceBehavior;
-
-                            switch (workspaceBehavior)
+                            switch (tabSrc.WorkspaceBehavior)
                             {
                                 case TabWorkspaceBehavior.AddTabOnly:
                                     this.CreateWSTab(ws, tabSrc, mg.Name, null);

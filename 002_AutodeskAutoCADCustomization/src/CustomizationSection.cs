@@ -1431,11 +1431,10 @@ namespace Autodesk.AutoCAD.Customization
       }
       foreach ( Object o in movedItems )
       {
-        Object ItemToMove = (Object)o;
-        if ( ItemToMove != null )
+        if ( o != null )
         {
-          if ( sourceContainerIList.IndexOf( ItemToMove ) != -1 )
-            sourceContainerIList.Remove( ItemToMove );
+          if ( sourceContainerIList.IndexOf( o ) != -1 )
+            sourceContainerIList.Remove( o );
         }
       }
       // The insert index is taken after the moved items were removed from the source, so when
@@ -1444,9 +1443,8 @@ namespace Autodesk.AutoCAD.Customization
       int insertAt = ( insertBefore == null ) ? container.Count : iList.IndexOf( insertBefore );
       foreach ( Object o in movedItems )
       {
-        Object ItemToMove = (Object)o;
-        if ( ItemToMove != null )
-          iList.Insert( insertAt++, ItemToMove );
+        if ( o != null )
+          iList.Insert( insertAt++, o );
       }
     }
 

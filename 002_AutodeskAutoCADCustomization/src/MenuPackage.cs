@@ -321,8 +321,7 @@ namespace Autodesk.AutoCAD.Customization
 
             if (relship != null)
             {
-               string uristring = relship.TargetUri.OriginalString;
-               partlist.Add(uristring);
+               partlist.Add(relship.TargetUri.OriginalString);
             }
          }
 
@@ -643,12 +642,11 @@ namespace Autodesk.AutoCAD.Customization
             return ImageType.eFSLooseFile;
          }
 
-         string absolutePath = imgMoniker;
          if (!string.IsNullOrEmpty(resolver))
          {
             // The recursive call passes a null resolver, so it cannot recurse again. A combined
             // path containing a backslash classifies as a file-system loose file.
-            return GetImageType(Path.Combine(resolver, absolutePath), null);
+            return GetImageType(Path.Combine(resolver, imgMoniker), null);
          }
 
          return ImageType.eFSLooseFile;

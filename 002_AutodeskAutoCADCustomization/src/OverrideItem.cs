@@ -359,8 +359,7 @@ public class OverrideItem :
 			// item.
 			if ( menuMacroKeyDown == null )
 				menuMacroKeyDown = Parent.GetCUI().CreateNewMenuMacro();
-			OverrideItem downItem = new OverrideItem ( menuMacroKeyDown.ElementID, OverrideKeyState.Down, this ) ;
-			DownOverride = downItem ;
+			DownOverride = new OverrideItem ( menuMacroKeyDown.ElementID, OverrideKeyState.Down, this ) ;
 			
 			if ( menuMacroKeyUp == null )
 			{
@@ -369,8 +368,7 @@ public class OverrideItem :
 				// nothing until a command is set.
 				menuMacroKeyUp.macro.Command = string.Empty;
 			}
-			OverrideItem upItem = new OverrideItem ( menuMacroKeyUp.ElementID, OverrideKeyState.Up , this) ;
-			UpOverride = upItem ;
+			UpOverride = new OverrideItem ( menuMacroKeyUp.ElementID, OverrideKeyState.Up , this) ;
 
 
 			// index = -1 create a new key at the end of the collection

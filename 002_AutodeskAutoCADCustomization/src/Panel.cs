@@ -317,8 +317,6 @@ public class Panel : CustomizationElement, IImageContainer
 
             if (Name != value)
             {
-                String undoName = Name;
-
                 // XlateString.Assign is given the owner and the old value, so the stored object
                 // may be reused or replaced; always compare through the Name getter.
                 _name = XlateString.Assign(this, _name, value);

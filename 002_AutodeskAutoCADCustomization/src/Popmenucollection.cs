@@ -361,7 +361,7 @@ namespace Autodesk.AutoCAD.Customization
 			{
 				// Sub-items are cloned into the clone's own item collection, which places them
 				// itself.
-				CustomizationElement cloneItem = clone.PopMenuItems.Clone(item, null);
+				clone.PopMenuItems.Clone(item, null);
 			}
 
 			if (clone != null)
