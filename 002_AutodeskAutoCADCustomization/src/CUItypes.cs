@@ -32,7 +32,7 @@ namespace Autodesk.AutoCAD.Customization
 		base(null)
 		{
 			this._subtypeList = new List<ObjectSubtype>();
-			this._state = 0;
+			this._state = (int)CheckState.CheckedStateOff;
 			this._bIsSubType = false;
 			this._bEnabled = true;
 			this._bOverridden = false;
@@ -62,7 +62,7 @@ namespace Autodesk.AutoCAD.Customization
 		public ObjectType(MenuGroup parent, string className, string displayName, int index, bool bIsSubtype, bool bIsTooltip):
 		base(parent)
 		{
-			this._state = 0;
+			this._state = (int)CheckState.CheckedStateOff;
 			this._className = className;
 			// The DisplayName setter throws on an empty value, so an empty displayName fails here,
 			// before anything is inserted into a collection.
@@ -985,12 +985,12 @@ namespace Autodesk.AutoCAD.Customization
           // properties describe on or off. A trailing newline separates this line from the second
           // tooltip.
           if (this.guid != null &&
-            (string.Compare(this.guid, "{0A7F463D-88F1-48EC-A27B-32740FAE3B3D}", StringComparison.Ordinal) == 0))
+            (string.Compare(this.guid, ClassNames.kAttributeProperty, StringComparison.Ordinal) == 0))
           {
             return LocalAPIResources.GetString("QP_CustomAttributes") + "\n";
           }
           else if (this.guid != null &&
-           (string.Compare(this.guid, "{98AE4556-95E9-406B-A0A4-0233683F68C3}", StringComparison.Ordinal) == 0))
+           (string.Compare(this.guid, ClassNames.kDynamicParameterProperty, StringComparison.Ordinal) == 0))
           {
             return LocalAPIResources.GetString("QP_DynamicProperty") + "\n";
           }
@@ -1006,12 +1006,12 @@ namespace Autodesk.AutoCAD.Customization
         else
         {    //roll over            
           if (this.guid != null &&
-            (string.Compare(this.guid, "{0A7F463D-88F1-48EC-A27B-32740FAE3B3D}", StringComparison.Ordinal) == 0))
+            (string.Compare(this.guid, ClassNames.kAttributeProperty, StringComparison.Ordinal) == 0))
           {
             return LocalAPIResources.GetString("RT_CustomAttributes") + "\n";
           }
           else if (this.guid != null &&
-           (string.Compare(this.guid, "{98AE4556-95E9-406B-A0A4-0233683F68C3}", StringComparison.Ordinal) == 0))
+           (string.Compare(this.guid, ClassNames.kDynamicParameterProperty, StringComparison.Ordinal) == 0))
           {
             return LocalAPIResources.GetString("RT_DynamicProperty") + "\n";
           }
@@ -1035,12 +1035,12 @@ namespace Autodesk.AutoCAD.Customization
         if (!objectType.IsTooltip)
         {  //quickprop
           if (this.guid != null &&
-            (string.Compare(this.guid, "{0A7F463D-88F1-48EC-A27B-32740FAE3B3D}", StringComparison.Ordinal) == 0))
+            (string.Compare(this.guid, ClassNames.kAttributeProperty, StringComparison.Ordinal) == 0))
           {
             return LocalAPIResources.GetString("QP_CustomAttributesMsg");
           }
           else if (this.guid != null &&
-           (string.Compare(this.guid, "{98AE4556-95E9-406B-A0A4-0233683F68C3}", StringComparison.Ordinal) == 0))
+           (string.Compare(this.guid, ClassNames.kDynamicParameterProperty, StringComparison.Ordinal) == 0))
           {
             return LocalAPIResources.GetString("QP_DynamicPropertyMsg");
           }
@@ -1056,12 +1056,12 @@ namespace Autodesk.AutoCAD.Customization
         else
         {    //roll over          
           if (this.guid != null &&
-            (string.Compare(this.guid, "{0A7F463D-88F1-48EC-A27B-32740FAE3B3D}", StringComparison.Ordinal) == 0))
+            (string.Compare(this.guid, ClassNames.kAttributeProperty, StringComparison.Ordinal) == 0))
           {
             return LocalAPIResources.GetString("RT_CustomAttributesMsg");
           }
           else if (this.guid != null &&
-           (string.Compare(this.guid, "{98AE4556-95E9-406B-A0A4-0233683F68C3}", StringComparison.Ordinal) == 0))
+           (string.Compare(this.guid, ClassNames.kDynamicParameterProperty, StringComparison.Ordinal) == 0))
           {
             return LocalAPIResources.GetString("RT_DynamicPropertyMsg");
           }

@@ -1184,7 +1184,7 @@ namespace Autodesk.AutoCAD.Customization {
             // ReadEndElement, so the element's content has already been consumed and the reader
             // sits past it. The comparison is ordinal, so it is case-sensitive. The same id in
             // different letter case, or a null ClassName, does not match and the window is kept.
-            if (String.Compare(o.ClassName, "{12F4DCC5-8FDB-4937-8387-E628D5C2ABBF}", StringComparison.Ordinal) == 0)
+            if (String.Compare(o.ClassName, ClassNames.kDashboard, StringComparison.Ordinal) == 0)
             {
                 // POST RIO IMPLEMENTATION
                 o = null;

@@ -1828,7 +1828,7 @@ namespace Autodesk.AutoCAD.Customization {
                 if (value is global::Autodesk.AutoCAD.Customization.ObjectProperty)
                 {
                     global::Autodesk.AutoCAD.Customization.ObjectProperty objProp = value as global::Autodesk.AutoCAD.Customization.ObjectProperty;
-                    if (objProp.state == 1)
+                    if (objProp.state == (int)CheckState.CheckedStateOn)
                         return true;
                     else
                         continue;
@@ -1940,7 +1940,7 @@ namespace Autodesk.AutoCAD.Customization {
                     for (int ia = 0; (ia < o.Count); ia++) {
                         global::System.Object item = ((global::System.Object)(o[ia]));
                         if ((item is global::Autodesk.AutoCAD.Customization.ObjectProperty)) {
-                            if (((global::Autodesk.AutoCAD.Customization.ObjectProperty)(item)).state == 1)
+                            if (((global::Autodesk.AutoCAD.Customization.ObjectProperty)(item)).state == (int)global::Autodesk.AutoCAD.Customization.CheckState.CheckedStateOn)
                                 this.Write_ObjectProperty(@"QuickObjectProperty", null, ((global::Autodesk.AutoCAD.Customization.ObjectProperty)(item)), false, false);
                         }
                         else if ((item is global::Autodesk.AutoCAD.Customization.ObjectPropertyCategory)) {

@@ -725,7 +725,7 @@ namespace Autodesk.AutoCAD.Customization
         {
             // A fixed class id and the _RIBBON command pick the filtered orientation choices in
             // the property grid.
-            return (this.ClassName == "{D5CF410D-3E11-4D0C-AE69-A75C9B788C47}");
+            return (this.ClassName == ClassNames.kCommandLine);
         }
 
         private bool isRibbon()
@@ -811,7 +811,7 @@ namespace Autodesk.AutoCAD.Customization
                 Width, "",
                 PropertyConverters.NumberErrorReflector);
             // Only one window class exposes DefaultGroup, with its own editor and converter.
-            if ("{B17B40A6-2761-4BCC-BC48-2B8A465AA5EB}" == this.ClassName)
+            if (ClassNames.kToolPalettes == this.ClassName)
             {
                 bag.AddProperty(this, "DefaultGroup",
                     LocalAPIResources.GetString("PROP_Name_DefaultGroup"),
