@@ -1828,7 +1828,7 @@ namespace Autodesk.AutoCAD.Customization {
                 if (value is global::Autodesk.AutoCAD.Customization.ObjectProperty)
                 {
                     global::Autodesk.AutoCAD.Customization.ObjectProperty objProp = value as global::Autodesk.AutoCAD.Customization.ObjectProperty;
-                    if (objProp.state == 1)
+                    if (objProp.state == (int)CheckState.CheckedStateOn)
                         return true;
                     else
                         continue;
@@ -1854,22 +1854,22 @@ namespace Autodesk.AutoCAD.Customization {
                 if ((t != typeof(global::Autodesk.AutoCAD.Customization.ObjectType) && t != typeof(global::Autodesk.AutoCAD.Customization.ObjectSubtype))) throw CreateUnknownTypeException(o);
             }
 
-            bool objectHasSubtypesWithData = false;
+            bool noSubtypeHasData = false;
             if (o.SubtypeList.Count > 0)
             {
                 // Verify that the ObjectType has 1 or more subtypes with QP data
                 foreach (global::Autodesk.AutoCAD.Customization.ObjectSubtype subtype in o.SubtypeList)
                 {
-                    objectHasSubtypesWithData = true;
+                    noSubtypeHasData = true;
                     if ((subtype._propCollection != null && VerifyObjectHasProperties(subtype._propCollection)))
                     {
-                        objectHasSubtypesWithData = false;
+                        noSubtypeHasData = false;
                         break;
                     }
                 }
             }
 
-            if (objectHasSubtypesWithData == true)
+            if (noSubtypeHasData == true)
                 return;
 
             // Only write those ObjectSubtypes that have associated QP data.
@@ -1940,7 +1940,7 @@ namespace Autodesk.AutoCAD.Customization {
                     for (int ia = 0; (ia < o.Count); ia++) {
                         global::System.Object item = ((global::System.Object)(o[ia]));
                         if ((item is global::Autodesk.AutoCAD.Customization.ObjectProperty)) {
-                            if (((global::Autodesk.AutoCAD.Customization.ObjectProperty)(item)).state == 1)
+                            if (((global::Autodesk.AutoCAD.Customization.ObjectProperty)(item)).state == (int)global::Autodesk.AutoCAD.Customization.CheckState.CheckedStateOn)
                                 this.Write_ObjectProperty(@"QuickObjectProperty", null, ((global::Autodesk.AutoCAD.Customization.ObjectProperty)(item)), false, false);
                         }
                         else if ((item is global::Autodesk.AutoCAD.Customization.ObjectPropertyCategory)) {
@@ -2949,11 +2949,11 @@ namespace Autodesk.AutoCAD.Customization {
             }
             if (!double.IsNaN(o.MinWidth)) 
             {
-                WriteAttribute(@"MinWidth", @"", o.MinWidth.ToString());
+                WriteAttribute(@"MinWidth", @"", global::System.Xml.XmlConvert.ToString(o.MinWidth));
             }
             if (!double.IsNaN(o.MaxWidth))
             {
-                WriteAttribute(@"MaxWidth", @"", o.MaxWidth.ToString());
+                WriteAttribute(@"MaxWidth", @"", global::System.Xml.XmlConvert.ToString(o.MaxWidth));
             }
             WriteAttribute(@"KeyTip", @"", ((global::System.String)(o.KeyTip)));
             if(!string.IsNullOrEmpty(o.SmallImage))
@@ -3036,11 +3036,11 @@ namespace Autodesk.AutoCAD.Customization {
             }
             if (!double.IsNaN(o.MinWidth))
             {
-                WriteAttribute(@"MinWidth", @"", o.MinWidth.ToString());
+                WriteAttribute(@"MinWidth", @"", global::System.Xml.XmlConvert.ToString(o.MinWidth));
             }
             if (!double.IsNaN(o.MaxWidth))
             {
-                WriteAttribute(@"MaxWidth", @"", o.MaxWidth.ToString());
+                WriteAttribute(@"MaxWidth", @"", global::System.Xml.XmlConvert.ToString(o.MaxWidth));
             }
             {
                 WriteAttribute(@"KeyTip", @"", ((global::System.String)(o.KeyTip)));

@@ -279,9 +279,9 @@ namespace Autodesk.AutoCAD.Customization
 
                 // A null or empty list loads every part, in the fixed order of _allPartsToLoad.
                 string[] allParts = (partsToLoad == null || partsToLoad.Length == 0) ? _allPartsToLoad : partsToLoad;
-                foreach (string macroName in allParts)
+                foreach (string partName in allParts)
                 {
-                    partStream = m.GetPartStreamForRead(macroName);
+                    partStream = m.GetPartStreamForRead(partName);
                     if (partStream != null)
                     {
                         parser.Deserialize(partStream);
@@ -631,9 +631,9 @@ namespace Autodesk.AutoCAD.Customization
                 // populate WorkspaceQuickAccessToolbar from QAT_{0}
                 foreach (Workspace ws in this._CustomizationSection.Workspaces)
                 {
-                    // This condition is true when the workspace has no QAT, or its QAT already
-                    // names a toolbar. A workspace QAT with an empty toolbar ID is skipped.
-                    if (ws.WorkspaceQuickAccessToolbar == null || !string.IsNullOrEmpty(ws.WorkspaceQuickAccessToolbar.ToolbarId))
+                    // This condition is true when the workspace has no QAT, or its QAT has an
+                    // empty toolbar ID. A workspace QAT that already names a toolbar is kept.
+                    if (ws.WorkspaceQuickAccessToolbar == null || string.IsNullOrEmpty(ws.WorkspaceQuickAccessToolbar.ToolbarId))
                     {
                         // Matches the new ID produced by ConvertOldStyleQAT. For example,
                         // workspace "WS1" looks for "QAT_WS1".
@@ -721,9 +721,7 @@ namespace Autodesk.AutoCAD.Customization
                 return null;
             }
 
-            RibbonItem item = new QuickAccessToolbarStandardItem(btn.Parent) { Id = _QATStandardItemMapping[btn.MacroID] };
-
-            return item;
+            return new QuickAccessToolbarStandardItem(btn.Parent) { Id = _QATStandardItemMapping[btn.MacroID] };
         }
 
         private RibbonItem ConvertToolbarButtonToRibbonCommandButton(ToolbarButton btn)
@@ -1137,8 +1135,7 @@ namespace Autodesk.AutoCAD.Customization
             }
             catch (IOException ioe)
             {
-                FileSaveException fse = new FileSaveException(String.Format(LocalAPIResources.GetString("MSG_UnableToSaveFileIOError"), Path.GetFileName(this._CustomizationSection.CUIFileName)), ioe);
-                throw fse;
+                throw new FileSaveException(String.Format(LocalAPIResources.GetString("MSG_UnableToSaveFileIOError"), Path.GetFileName(this._CustomizationSection.CUIFileName)), ioe);
             }
             catch (UnauthorizedAccessException uoe)
             {
@@ -1184,8 +1181,7 @@ namespace Autodesk.AutoCAD.Customization
             }
             catch (IOException ioe)
             {
-                FileSaveException fse = new FileSaveException(String.Format(LocalAPIResources.GetString("MSG_UnableToSaveFileIOError"), Path.GetFileName(this._CustomizationSection.CUIFileName)), ioe);
-                throw fse;
+                throw new FileSaveException(String.Format(LocalAPIResources.GetString("MSG_UnableToSaveFileIOError"), Path.GetFileName(this._CustomizationSection.CUIFileName)), ioe);
             }
             catch (UnauthorizedAccessException uoe)
             {
@@ -1492,21 +1488,21 @@ namespace Autodesk.AutoCAD.Customization
             return (ArrayList)this.m_macroRefTable[macUID];
         }
 
-        public void RemoveMacroRef(string macUI, ElementBase o)
+        public void RemoveMacroRef(string macUID, ElementBase o)
         {
             if (o == null)
             {
                 throw new ArgumentNullException();
             }
-            if (macUI == null)
+            if (macUID == null)
             {
                 return;
             }
 
             // Blank or whitespace UIDs are ignored.
-            if (macUI != null && macUI.Trim().Length != 0)
+            if (macUID != null && macUID.Trim().Length != 0)
             {
-                ArrayList objList = this.m_macroRefTable[macUI] as ArrayList;
+                ArrayList objList = this.m_macroRefTable[macUID] as ArrayList;
                 if (objList != null)
                 {
                     objList.Remove(o);
@@ -1527,7 +1523,7 @@ namespace Autodesk.AutoCAD.Customization
             objList.Add(o);
         }
 
-        public void UpdateMacroRef(string oldMacUID, string newMacUI, ElementBase o)
+        public void UpdateMacroRef(string oldMacUID, string newMacUID, ElementBase o)
         {
             if (o == null)
             {
@@ -1542,9 +1538,9 @@ namespace Autodesk.AutoCAD.Customization
             }
             // then create/add the same new entry in the table
             // but if we are passed an emtpy string --> no puedes
-            if (newMacUI != null)
+            if (newMacUID != null)
             {
-                this.AddMacroRef(newMacUI, o);
+                this.AddMacroRef(newMacUID, o);
             }
         }
 
@@ -1701,6 +1697,18 @@ namespace Autodesk.AutoCAD.Customization
 
         //---------------------------------------------------------------------------
 
+        private int IndexOfWorkspaceConfig(WorkspaceConfig config)
+        {
+            for (int i = 0; i < this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.Count; i++)
+            {
+                if (config.Compare(this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs[i], config) == 0)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
         public bool startWorkspaceConfigRoot()
         {
             this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.Clear();
@@ -1711,9 +1719,9 @@ namespace Autodesk.AutoCAD.Customization
         {
             WorkspaceConfig newConfigOrUpdateConfig = new WorkspaceConfig(this._CustomizationSection.HeaderSection, name, display, myWSFlag);
             int nIndex = -1;
-            // BinarySearch requires the config list to stay sorted by the config's own comparer.
-            // Add appends at the end and does not keep that order.
-            nIndex = this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.BinarySearch(newConfigOrUpdateConfig, newConfigOrUpdateConfig);
+            // The config list is searched in order using the config's own comparer.
+            // Add appends at the end.
+            nIndex = this.IndexOfWorkspaceConfig(newConfigOrUpdateConfig);
 
             if (nIndex >= 0)
             {
@@ -1735,7 +1743,7 @@ namespace Autodesk.AutoCAD.Customization
         {
             WorkspaceConfig config = new WorkspaceConfig(this._CustomizationSection.HeaderSection, name, false, false);
             int index = -1;
-            index = customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.BinarySearch(config, config);
+            index = this.IndexOfWorkspaceConfig(config);
             if (index >= 0)
             {
                 this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.RemoveAt(index);
@@ -1750,7 +1758,7 @@ namespace Autodesk.AutoCAD.Customization
             int index = -1;
 
             // A rename onto an existing name does nothing.
-            index = this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.BinarySearch(config, config);
+            index = this.IndexOfWorkspaceConfig(config);
             if (index >= 0)
             {
                 // item with same name exists
@@ -1759,7 +1767,7 @@ namespace Autodesk.AutoCAD.Customization
 
             // look up the old config
             config.Name = oldName;
-            index = this.customizationSection.HeaderSection.Workspaces.WorkspaceConfigurations.WorkspaceConfigs.BinarySearch(config, config);
+            index = this.IndexOfWorkspaceConfig(config);
 
             if (index >= 0)
             {
@@ -2259,9 +2267,7 @@ namespace Autodesk.AutoCAD.Customization
                 else  // from partial CUI 
                 {
                     //Adding or merging is based on the WorkspaceBehavior setting of the tab.
-                    TabWorkspaceBehavior tabSrcWorkspaceBehavior = tabSrcToAddOrMerge.WorkspaceBehavior;
-
-                    switch (tabSrcWorkspaceBehavior)
+                    switch (tabSrcToAddOrMerge.WorkspaceBehavior)
                     {
                         case TabWorkspaceBehavior.AddTabOnly:
                             wsTabSrc = this.CreateWSTab(ws, tabSrcToAddOrMerge, mg.Name, null);
@@ -2444,9 +2450,7 @@ namespace Autodesk.AutoCAD.Customization
                         foreach (Workspace ws in this.customizationSection.HeaderSection.Workspaces)
                         {
                             // depending on behavior, either add or merge panels
-                            TabWorkspaceBehavior workspaceBehavior = tabSrc.WorkspaceBehavior;
-
-                            switch (workspaceBehavior)
+                            switch (tabSrc.WorkspaceBehavior)
                             {
                                 case TabWorkspaceBehavior.AddTabOnly:
                                     this.CreateWSTab(ws, tabSrc, mg.Name, null);
@@ -4068,10 +4072,9 @@ namespace Autodesk.AutoCAD.Customization
             else // if there is a parent cui, call back to parent cui to handle the ws updates, and update the mapping
             {
                 this.ParentCUI.UpdateMenuGroupName(oldName, newName, true);
-                // The partial's own table is re-keyed here, while the parent's table still uses
-                // the old key.
-                this.mPartialCUIs.Remove(oldName);
-                this.mPartialCUIs[newName] = this;
+                // The parent's table is re-keyed here under the upper-cased new name.
+                this.ParentCUI.mPartialCUIs.Remove(oldName.ToUpper());
+                this.ParentCUI.mPartialCUIs[newName.ToUpper()] = this;
                 this.customizationSection.SetHeaderSectionIsModified();
             }
         }

@@ -982,11 +982,11 @@ namespace Autodesk.AutoCAD.Customization
     /// <returns> Object of type CustomizationSection</returns>
     public CustomizationSection getPartialCUI( string menuGroup )
     {
-      CustWrap foundCuiai = mImpl.getPartialCUI( menuGroup );
-      if ( foundCuiai == null )
+      CustWrap partialCui = mImpl.getPartialCUI( menuGroup );
+      if ( partialCui == null )
         return null;
       else
-        return foundCuiai.customizationSection;
+        return partialCui.customizationSection;
     }
     //-------------------------------------------------------------
     // Add a new partial CUI file. 
@@ -1422,14 +1422,19 @@ namespace Autodesk.AutoCAD.Customization
         // containers are left untouched.
         if ( iList.IndexOf( insertBefore ) < 0 )
           return;
+        // An anchor that is itself being moved is replaced by the next item that stays in place.
+        while ( insertBefore != null && movedItems.Contains( insertBefore ) )
+        {
+          int next = iList.IndexOf( insertBefore ) + 1;
+          insertBefore = ( next < iList.Count ) ? iList[next] : null;
+        }
       }
       foreach ( Object o in movedItems )
       {
-        Object ItemToMove = (Object)o;
-        if ( ItemToMove != null )
+        if ( o != null )
         {
-          if ( sourceContainerIList.IndexOf( ItemToMove ) != -1 )
-            sourceContainerIList.Remove( ItemToMove );
+          if ( sourceContainerIList.IndexOf( o ) != -1 )
+            sourceContainerIList.Remove( o );
         }
       }
       // The insert index is taken after the moved items were removed from the source, so when
@@ -1438,9 +1443,8 @@ namespace Autodesk.AutoCAD.Customization
       int insertAt = ( insertBefore == null ) ? container.Count : iList.IndexOf( insertBefore );
       foreach ( Object o in movedItems )
       {
-        Object ItemToMove = (Object)o;
-        if ( ItemToMove != null )
-          iList.Insert( insertAt++, ItemToMove );
+        if ( o != null )
+          iList.Insert( insertAt++, o );
       }
     }
 

@@ -257,6 +257,14 @@ namespace Autodesk.AutoCAD.Customization
             // The matching entry in _modificationDates is not removed here, so it is written back
             // on close.
             _package.DeletePart(uri);
+            Uri rootUri = new Uri("/", UriKind.Relative);
+            foreach (PackageRelationship relship in _package.GetRelationships()
+               .Where(r => r.TargetMode == TargetMode.Internal &&
+                  PackUriHelper.ComparePartUri(PackUriHelper.ResolvePartUri(rootUri, r.TargetUri), uri) == 0)
+               .ToList())
+            {
+               _package.DeleteRelationship(relship.Id);
+            }
          }
          catch (Exception)
          {
@@ -313,8 +321,7 @@ namespace Autodesk.AutoCAD.Customization
 
             if (relship != null)
             {
-               string uristring = relship.TargetUri.OriginalString;
-               partlist.Add(uristring);
+               partlist.Add(relship.TargetUri.OriginalString);
             }
          }
 
@@ -616,8 +623,8 @@ namespace Autodesk.AutoCAD.Customization
          // extension, is unknown.
          if (imgMoniker.Contains(CustomizationSection.EXTENSION_OPC))
          {
-            int digits = imgMoniker.LastIndexOf(CustomizationSection.EXTENSION_OPC, StringComparison.Ordinal);
-            nameOnly = imgMoniker.Substring(digits + CustomizationSection.EXTENSION_OPC.Length);
+            int extensionIndex = imgMoniker.LastIndexOf(CustomizationSection.EXTENSION_OPC, StringComparison.Ordinal);
+            nameOnly = imgMoniker.Substring(extensionIndex + CustomizationSection.EXTENSION_OPC.Length);
             if (string.IsNullOrEmpty(nameOnly))
             {
                return ImageType.eUnknown;
@@ -635,12 +642,11 @@ namespace Autodesk.AutoCAD.Customization
             return ImageType.eFSLooseFile;
          }
 
-         string absolutePath = imgMoniker;
          if (!string.IsNullOrEmpty(resolver))
          {
             // The recursive call passes a null resolver, so it cannot recurse again. A combined
             // path containing a backslash classifies as a file-system loose file.
-            return GetImageType(Path.Combine(resolver, absolutePath), null);
+            return GetImageType(Path.Combine(resolver, imgMoniker), null);
          }
 
          return ImageType.eFSLooseFile;
@@ -681,8 +687,12 @@ namespace Autodesk.AutoCAD.Customization
          if (imageStream != null)
          {
             // System.Drawing.Bitmap requires its source stream to stay open for the bitmap's
-            // lifetime, and the stream is not closed here after the package is disposed.
-            bm = new System.Drawing.Bitmap(imageStream);
+            // lifetime, so the part data is copied into a memory stream that the bitmap keeps.
+            MemoryStream memStream = new MemoryStream();
+            imageStream.CopyTo(memStream);
+            imageStream.Close();
+            memStream.Seek(0, SeekOrigin.Begin);
+            bm = new System.Drawing.Bitmap(memStream);
          }
          package.Dispose();
          return bm;
@@ -709,6 +719,7 @@ namespace Autodesk.AutoCAD.Customization
          {
             bmi = new BitmapImage();
             bmi.BeginInit();
+            bmi.CacheOption = BitmapCacheOption.OnLoad;
             // Rewinding ensures decoding starts at the first byte.
             imageStream.Seek(0, SeekOrigin.Begin);
             bmi.StreamSource = imageStream;

@@ -160,10 +160,10 @@ public class OverrideItem :
 		public static bool IsKeyPad(uint scancode) {
 			// Clears bit 0x100 so the numpad test sees the base code; the full value must still
 			// carry that bit to count as a keypad key. Example: 0x147 becomes 0x47.
-			uint scanCode = scancode & ~0x100u; 
+			uint baseScanCode = scancode & ~0x100u; 
 			// 0x4C is left out even with bit 0x100 set, so such a key falls through to the later
 			// branches and never returns here as a keypad key.
-			return ((scancode & 0x100) == 0x100 && scanCode != 0x4c && IsNumPadKey (scanCode)) ;
+			return ((scancode & 0x100) == 0x100 && baseScanCode != 0x4c && IsNumPadKey (baseScanCode)) ;
 		}
 
 
@@ -359,8 +359,7 @@ public class OverrideItem :
 			// item.
 			if ( menuMacroKeyDown == null )
 				menuMacroKeyDown = Parent.GetCUI().CreateNewMenuMacro();
-			OverrideItem downItem = new OverrideItem ( menuMacroKeyDown.ElementID, OverrideKeyState.Down, this ) ;
-			DownOverride = downItem ;
+			DownOverride = new OverrideItem ( menuMacroKeyDown.ElementID, OverrideKeyState.Down, this ) ;
 			
 			if ( menuMacroKeyUp == null )
 			{
@@ -369,8 +368,7 @@ public class OverrideItem :
 				// nothing until a command is set.
 				menuMacroKeyUp.macro.Command = string.Empty;
 			}
-			OverrideItem upItem = new OverrideItem ( menuMacroKeyUp.ElementID, OverrideKeyState.Up , this) ;
-			UpOverride = upItem ;
+			UpOverride = new OverrideItem ( menuMacroKeyUp.ElementID, OverrideKeyState.Up , this) ;
 
 
 			// index = -1 create a new key at the end of the collection
@@ -602,7 +600,8 @@ public class OverrideItem :
 			Description = typedElement.Description;
 			// Setting Key can add or remove a shift partner, which is created with the name and
 			// description this override has at that moment.
-			Key = typedElement.Key;
+			if (m_key != null && m_key.isShiftKey())
+				Key = new OverrideKey(string.Empty);
 			Name = typedElement.Name;
 			MenuMacro upMacro = null;
 			MenuMacro downMacro = null;
@@ -628,6 +627,7 @@ public class OverrideItem :
 				upMacro.macro.Command = string.Empty;
 			}
 			UpOverride = new OverrideItem(upMacro.ElementID, OverrideKeyState.Up, this);
+			Key = typedElement.Key;
 
 			// The ElementID comparison ignores case.
 			if (!Util.IsEqualNoCase(ElementID, typedElement.ElementID))
@@ -701,13 +701,13 @@ public class OverrideItem :
 
 			m_accKey = FindModifierKey(keyString);
 
-			string key0 = keys[idx].Trim();
+			string keyPart = keys[idx].Trim();
 			// A key longer than one character is taken as a virtual key name and sets bUseVirtual.
 			// Example: "F1" is virtual, "A" is not.
-			if (1 < key0.Length)
-				m_virtualChar = key0;
+			if (1 < keyPart.Length)
+				m_virtualChar = keyPart;
 			else
-				m_accelChar = key0;
+				m_accelChar = keyPart;
 		}
 
 		public AcceleratorKeyCombo(string modifierKey, string key, bool useVirtual)
@@ -740,12 +740,12 @@ public class OverrideItem :
 
 		public override string ToString()
 		{
-			string r = ModifierKey == AcceleratorKey.NONE ? "" : EnumDescConverter.GetEnumDescription(typeof(AcceleratorKey), ModifierKey);
-			string s = bUseVirtual ? VirtualCharacter : AcceleratorCharacter;
+			string modifierText = ModifierKey == AcceleratorKey.NONE ? "" : EnumDescConverter.GetEnumDescription(typeof(AcceleratorKey), ModifierKey);
+			string keyText = bUseVirtual ? VirtualCharacter : AcceleratorCharacter;
 			// The '+' is only added when both parts are non-empty, so "CTRL" alone or "A" alone
 			// has no separator.
-			string t = (((r!=null && 0<r.Length) && (s!=null && 0<s.Length)) ? "+" : "");
-			return (r + t + s);
+			string separator = (((modifierText!=null && 0<modifierText.Length) && (keyText!=null && 0<keyText.Length)) ? "+" : "");
+			return (modifierText + separator + keyText);
 		}
 
 		internal static AcceleratorKey FindModifierKey(string keyIn)

@@ -240,8 +240,8 @@ namespace Autodesk.AutoCAD.Customization
 				throw new System.InvalidCastException(LocalAPIResources.GetString("API_Invalid_Type"));
 			}
 
-			PopMenu insertbefore = insertBefore as PopMenu;
-			return Clone(popMenu, insertbefore, ref action);
+			PopMenu insertBeforeMenu = insertBefore as PopMenu;
+			return Clone(popMenu, insertBeforeMenu, ref action);
 		}
 
 		/// <exclude/> 
@@ -287,8 +287,19 @@ namespace Autodesk.AutoCAD.Customization
 
 					case ContainerCloneAction.Replace:
 
-						// Replace reuses the existing menu with the exact-case name.
+						// Replace reuses the existing menu with the same name, ignoring case.
 						clone = FindPopWithName(newName);
+						if (clone == null)
+						{
+							foreach (PopMenu pm in List)
+							{
+								if (Util.IsEqualNoCase(pm.Name, newName))
+								{
+									clone = pm;
+									break;
+								}
+							}
+						}
 
 						if (clone == null)
 						{
@@ -350,7 +361,7 @@ namespace Autodesk.AutoCAD.Customization
 			{
 				// Sub-items are cloned into the clone's own item collection, which places them
 				// itself.
-				CustomizationElement cloneItem = clone.PopMenuItems.Clone(item, null);
+				clone.PopMenuItems.Clone(item, null);
 			}
 
 			if (clone != null)

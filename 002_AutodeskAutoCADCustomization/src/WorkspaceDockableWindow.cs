@@ -168,8 +168,9 @@ namespace Autodesk.AutoCAD.Customization
             DockHeight = from.DockHeight;
             DefaultGroup = from.DefaultGroup;
 
-            // AnchorPosition is not copied and stays 0 in the new item.
+            // AnchorPosition and CommandPosition are copied from the source item.
             CommandPosition = from.CommandPosition;
+            AnchorPosition = from.AnchorPosition;
 
             Parent.DockableWindows.Add(this);
         }
@@ -724,7 +725,7 @@ namespace Autodesk.AutoCAD.Customization
         {
             // A fixed class id and the _RIBBON command pick the filtered orientation choices in
             // the property grid.
-            return (this.ClassName == "{D5CF410D-3E11-4D0C-AE69-A75C9B788C47}");
+            return (this.ClassName == ClassNames.kCommandLine);
         }
 
         private bool isRibbon()
@@ -810,7 +811,7 @@ namespace Autodesk.AutoCAD.Customization
                 Width, "",
                 PropertyConverters.NumberErrorReflector);
             // Only one window class exposes DefaultGroup, with its own editor and converter.
-            if ("{B17B40A6-2761-4BCC-BC48-2B8A465AA5EB}" == this.ClassName)
+            if (ClassNames.kToolPalettes == this.ClassName)
             {
                 bag.AddProperty(this, "DefaultGroup",
                     LocalAPIResources.GetString("PROP_Name_DefaultGroup"),
