@@ -825,18 +825,16 @@ namespace Autodesk.AutoCAD.Customization
 		}
 
 		/// <summary>
-		/// The base constructor has already added this object at index, and it is added again here,
-		/// so it ends up in the collection twice.
+		/// The base constructor has already added this object at index.
 		/// </summary>
 		public ObjectProperty(ObjectProperty source, ObjectType parent, int index):
 		base(source,parent, index)
 		{
 			this._state = (int)CheckState.CheckedStateOff;
-			parent.PropCollection.Add(this);
 		}
 		/// <summary>
 		/// Unlike the ObjectType overload, this copies the state and identity fields from the
-		/// source, and it also adds itself a second time after the base insertion.
+		/// source; the base constructor has already added it at index.
 		/// </summary>
 		public ObjectProperty(ObjectProperty source, ObjectPropertyCategory parent, int index):
 		base(source, parent, index)
@@ -846,7 +844,6 @@ namespace Autodesk.AutoCAD.Customization
 			this._compareByGuid = source.compareByGuid;
 			this._dispid = source.dispid;
 			this._guid = source.guid;
-			parent.PropertyList.Add(this);
 		}
 		
 		/// <summary>
@@ -865,7 +862,6 @@ namespace Autodesk.AutoCAD.Customization
 				this._dispid = objSource.dispid;
 				this._guid = objSource.guid;
 			}
-			parent.PropertyList.Add(this);
 		}
 
 		private int _state;

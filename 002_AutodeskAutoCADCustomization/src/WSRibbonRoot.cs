@@ -107,9 +107,9 @@ namespace Autodesk.AutoCAD.Customization
             }
 
             CopyProperties(source);
-            // Replace copies only the scalar settings and then empties the source element's tab
-            // list. This root's own tabs are kept.
-            source.WorkspaceTabs.Clear();
+            // Replace copies only the scalar settings and empties this root's tab list. The
+            // source's tabs are not copied.
+            WorkspaceTabs.Clear();
             
         }
 

@@ -107,7 +107,14 @@ namespace Tests.Part002
             WSRibbonTabSourceReference wsHome = cs.CreateWSTab(cs.getWorkspace("Main"), home, "SAMPLE", null);
             Assert.True(cs.Save());
             CustomizationSection back = new CustomizationSection(cs.CUIFileName);
-            Assert.NotNull(back.getWorkspace("Main").WorkspaceRibbonRoot.FindTabReference("SAMPLE", "ID_Home"));
+            WSRibbonRoot root = back.getWorkspace("Main").WorkspaceRibbonRoot;
+            Assert.NotNull(root.FindTabReference("SAMPLE", "ID_Home"));
+
+            // Replace takes the other root's settings and empties this root's tabs, not the other's
+            WSRibbonRoot copy = root.Clone();
+            copy.Replace(root);
+            Assert.Empty(copy.WorkspaceTabs);
+            Assert.Single(root.WorkspaceTabs);
 
             cs.RemoveWSTab(cs.getWorkspace("Main"), wsHome);
             Assert.True(cs.Save());
